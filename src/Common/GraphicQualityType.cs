@@ -1,0 +1,12 @@
+namespace Common
+{
+    /// <summary>
+    /// Graphics quality presets, from lowest to highest.
+    /// </summary>
+    public enum GraphicQualityType
+    {
+        Low,
+        Middle,
+        High,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common
+{
+    //--------------------------------------------//
+    public interface InfinityDungeonInfo : DungeonInfo
+    {
+        InfinityDungeonTableData infinityDungeonData { get; }
+        double battlePower { get; }
+
+        bool IsUnlock();
+    }
+}

@@ -1,0 +1,44 @@
+using Utility;
+
+namespace InGame
+{
+    /// <summary>
+    /// Dodge: gated only by owner, learned state and MP.
+    /// </summary>
+    public class DodgeSkillImpl : SkillImpl, DodgeSkill
+    {
+        public override bool isActivate
+        {
+            get
+            {
+                if (owner == null)
+                {
+                    return false;
+                }
+
+                if (!isLearned)
+                {
+                    return false;
+                }
+
+                if (!isConsumableMp)
+                {
+                    return false;
+                }
+
+                return true;
+            }
+        }
+
+        public override void Execute()
+        {
+            base.Execute();
+
+            // A dead owner still goes through base.Execute but gets no state event.
+            if (!owner.HasCondition(ActorConditionFlags.Die))
+            {
+                owner.SendStateEvent(ActorStateEventType.DODGE);
+            }
+        }
+    }
+}

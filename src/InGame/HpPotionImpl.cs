@@ -1,0 +1,43 @@
+using Common;
+
+namespace InGame
+{
+    /// <summary>
+    /// Health potion. Each use recovers health by the item table rate through RecoveryHpRate.
+    /// </summary>
+    public class HpPotionImpl : PotionImpl, HpPotion
+    {
+        private int                     item_id_    = 0;
+
+        public override int itemID
+        {
+            get
+            {
+                // 0 means not yet resolved, so a lookup that returns 0 is repeated on every
+                // access.
+                if(0 == this.item_id_)
+                    this.item_id_ = GameTable<ItemTableDataManager>.instance.GetConsumableItemIDOfFirstByType(consumableType);
+
+                return this.item_id_;
+            }
+        }
+
+        public override ConsumableItemType consumableType { get  { return ConsumableItemType.HpPotion; } }
+
+        public override void Execute()
+        {
+            // A dead owner gets nothing: the cooldown does not start and no item is spent.
+            if (false == owner.HasCondition(ActorConditionFlags.Die))
+            {
+                // The cooldown starts before the heal, and stock drops by one per use.
+                ResetTimer();
+
+                int recovery_hp = this.owner.RecoveryHpRate(this.consumableData.rate);
+                this.binder.Consume(1);
+
+                if (onExcute != null)
+                    onExcute.Invoke(this, recovery_hp);
+            }
+        }
+    }
+}

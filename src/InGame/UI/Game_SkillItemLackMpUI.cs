@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace InGame.UI
+{
+	/// <summary>
+	/// Game_SkillItemUI shows this when mana cannot cover the skill.
+	/// </summary>
+	public class Game_SkillItemLackMpUI : Utility.MonoObject 
+	{
+	}
+}

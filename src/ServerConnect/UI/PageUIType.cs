@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using Common.UI;
+
+namespace ServerConnect.UI
+{
+	/// <summary>
+	/// This is the single page, and its value is zero, the default.
+	/// </summary>
+	public enum PageUIType
+	{
+		ServerConnect,
+	}
+}
