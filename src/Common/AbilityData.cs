@@ -219,7 +219,7 @@ namespace Common
 		}
 
         #region operator
-        public static explicit operator double(AbilityData data)
+        public static implicit operator double(AbilityData data)
         {
             return data.value;
         }

@@ -4,6 +4,7 @@ namespace Common
 {
     public abstract class AccountInfo
     {
+        public static ItemInfoManager instance { get { return AccountInfo<ItemInfoManager>.instance; } }
         public abstract void InitInstance();
         public abstract void UnInitInstance();
 

@@ -268,14 +268,13 @@ namespace Common
             root_jdata["last_login_time"] = this.last_login_time_.ToString();
             root_jdata["daily_finish_time"] = this.daily_finish_time_.ToString();
             root_jdata["save_time"] = this.save_time_.ToString();
-            root_jdata["geop_ip"] = this.geo_ip_.SaveToJsonData();
+            root_jdata["geo_ip"] = this.geo_ip_.SaveToJsonData();
 
 			foreach(AccountInfo info in this.info_list_)
 			{
 				LitJson.JsonData jdata = info.SaveToJsonData();
 
-				if(jdata != null)
-					root_jdata[info.accountType.ToString()] = jdata;
+				root_jdata[info.accountType.ToString()] = jdata;
 			}
 
             this.SaveLoginIDToLocal();

@@ -3,6 +3,7 @@ namespace Common {
 	/// Lookup over the character level rows by level, index or cumulative exp.
 	/// </summary>
 	public interface AvatarLevelTableDataManager {
+		static AvatarLevelTableDataManager instance { get { return GameTable<AvatarLevelTableDataManager>.instance; } }
 		int maxLevel {get;}
 		AvatarLevelTableData maxLevelTableData {get;}
 

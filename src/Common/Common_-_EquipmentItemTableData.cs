@@ -19,6 +19,7 @@ namespace Common
         Ring,
 
         Max,
+        Count = Max, Invalid = Max, Sub = Weapon,
     }
 
     //--------------------------------------------//

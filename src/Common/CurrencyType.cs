@@ -10,5 +10,6 @@ namespace Common
 		BlueCash = 2,
 		SkillPoint = 3,
 		Max = 4,
+		Gold = Coin,
 	}
 }

@@ -193,6 +193,7 @@ namespace Common
             
             if(last_clear_dungeon_info_ != null)
                 jdata["last_clear_dungeon_id"] = last_clear_dungeon_info_.dungeonID;
+            else jdata["last_clear_dungeon_id"] = null;
 
             return jdata;
         }

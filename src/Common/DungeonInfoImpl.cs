@@ -309,6 +309,7 @@ namespace Common
                 {
                     jroot[string.Format("stage_id_{0}", iter.stageID)] = iter.SaveToJsonData();
                 }
+                else jroot[string.Format("stage_id_{0}", iter.stageID)] = null;
             }
             jroot["dungeon_id"] = this.dungeon_id_;
             jroot["clear"] = this.clear_;

@@ -3,6 +3,7 @@ namespace Common {
 	/// Entry point that gives one group per dungeon type and tracks the selected type.
 	/// </summary>
 	public interface DungeonInfoManager {
+		static DungeonInfoManager instance { get { return AccountInfo<DungeonInfoManager>.instance; } }
 		DungeonType selectedDungeonType {get;}
 		NormalDungeonInfoGroup normalDungeonInfoGroup {get;}
 		EliteDungeonInfoGroup eliteDungeonInfoGroup {get;}

@@ -4,6 +4,7 @@ namespace Common
 	/// Dungeon table access for every type plus a per-type list for each one.
 	/// </summary>
 	public interface DungeonTableDataManager {
+		static DungeonTableDataManager instance { get { return GameTable<DungeonTableDataManager>.instance; } }
 		int GetCountOfDungeonTableData();
 		DungeonTableData GetDungeonTableDataByIndex(int index);
 		DungeonTableData GetDungeonTableDataByID(int dungeon_id);

@@ -582,6 +582,7 @@ namespace Common
 
             jdata["id_count"] = id_count_;
 
+            jdata["jinfo_list"] = null;
             // 신비한 영약(생성된 정보만 저장)
             if (0 < info_list_.Count)
             {
@@ -593,6 +594,7 @@ namespace Common
                 jdata["jinfo_list"] = jinfo_list;
             }
             // 신비한 영약 슬롯
+            jdata["jslot_list"] = null;
             if (0 < slot_dict_.Count)
             {
                 JsonData jslot_list = new JsonData();

@@ -24,7 +24,7 @@ namespace Common
 		/// <summary>
 		/// Each tuple is a material item ID and its required count.
 		/// </summary>
-		private List<Tuple<int, int>> material_item_list_ = new List<Tuple<int, int>>();
+		private List<Utility.Tuple<int, int>> material_item_list_ = new List<Utility.Tuple<int, int>>();
 
 		private CurrencyType price_type_ = CurrencyType.Unknown;
 		private int price_ = 0;
@@ -106,20 +106,20 @@ namespace Common
 			return this.material_item_list_.Count;
 		}
 
-		public Tuple<int, int> GetMaterialItemDataByIndex(int index)
+		public Utility.Tuple<int, int> GetMaterialItemDataByIndex(int index)
 		{
 			if(index < this.material_item_list_.Count)
 			{
 				return this.material_item_list_[index];
 			}
 			// Out-of-range indexes return a default-constructed tuple instead of null.
-			return new Tuple<int, int>();
+			return new Utility.Tuple<int, int>();
 		}
 
 		/// <summary>
 		/// Copies the entries, so the caller's list may be reused afterwards.
 		/// </summary>
-		public void SetMaterialItemList(List<Tuple<int, int>> list)
+		public void SetMaterialItemList(List<Utility.Tuple<int, int>> list)
 		{
 			this.material_item_list_.Clear();
 			this.material_item_list_.AddRange(list);
@@ -394,7 +394,7 @@ namespace Common
 			
 			string level_up_price = reader.GetAttribute("level_up_price");
 
-			List<Tuple<int, int>> material_list = new List<Tuple<int, int>>();
+			List<Utility.Tuple<int, int>> material_list = new List<Utility.Tuple<int, int>>();
 			for(int ii = 0; ii < this.MATERIAL_ITEM_COUNT; ++ii)
 			{
 				string material_id = reader.GetAttribute(string.Format("material{0}_id", ii+1));
@@ -402,7 +402,7 @@ namespace Common
 				// A material ID of 0 marks an empty slot and is skipped along with its count.
 				if(material_id.ToInt() != 0)
 				{	
-					material_list.Add(new Tuple<int, int>(material_id.ToInt(), material_count.ToInt()));
+					material_list.Add(new Utility.Tuple<int, int>(material_id.ToInt(), material_count.ToInt()));
 				}
 			}
 			

@@ -417,6 +417,7 @@ namespace Common
 
 			jdata["unique_id"] = unique_id_;
 
+			jdata["item_list"] = null;
 			if(0 < equiped_item_info_dict_.Count)
 			{
 				JsonData jinfo_ids = new JsonData();

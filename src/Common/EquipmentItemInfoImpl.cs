@@ -950,6 +950,7 @@ namespace Common
             data["limitbreak_bonus_prob"] = this.limitbreak_bonus_prob_.ToString();
             // The list is left out when empty. On load, the sub-ability lists are then left as
             // they were.
+            data["sub_ability_data_list"] = null;
             if (0 < this.sub_ability_data_list_.Count)
             {
                 LitJson.JsonData data2 = new LitJson.JsonData();

@@ -428,6 +428,7 @@ namespace Common
             jdata["unique_id"] = unique_id_;
             jdata["slot_data_id"] = slot_data_id_;
 
+            jdata["equiped_item_info_list"] = null;
             if (0 < equiped_item_info_list_.Count)
             {
                 var list_jdata = new JsonData();

@@ -428,6 +428,7 @@ namespace Common
 
 			// The sub ability key is only written when there are sub abilities, and loading reads
 			// a missing key as none.
+			jdata["sub_ability_data_list"] = null;
 			if (0 < sub_ability_data_list_.Count)
 			{
 				JsonData jdata_ability = new JsonData();

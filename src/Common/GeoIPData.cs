@@ -99,6 +99,7 @@ public struct GeoIPData
             }   // for ended
             returnValue["location"] = location;
         }   // if ended
+        else returnValue["location"] = null;
         
 
         return returnValue;

@@ -785,6 +785,7 @@ namespace Common
 				}
 				root_jdata["info_list"] = item_list_root_jdata;
 			}
+			else root_jdata["info_list"] = null;
 
 			if (0 < equipment_item_equip_slot_.Count)
 			{
@@ -796,6 +797,7 @@ namespace Common
 
 				root_jdata["equip_slot_list"] = equip_slot_root_jdata;
 			}
+			else root_jdata["equip_slot_list"] = null;
 
 			if(0 < gem_item_equip_slot_.Count)
 			{
@@ -807,6 +809,7 @@ namespace Common
 
 				root_jdata["gem_slot_list"] = gem_slot_root_jdata;
 			}
+			else root_jdata["gem_slot_list"] = null;
 
 			return root_jdata;
 		}

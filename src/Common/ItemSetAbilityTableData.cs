@@ -19,7 +19,7 @@ namespace Common
         /// not item counts.
         /// </summary>
         private List<EquipmentItemTableData> set_item_id_list_ = new List<EquipmentItemTableData>();
-        private List<Tuple<Int32, AbilityData>> ability_data_list_ = new List<Tuple<Int32, AbilityData>>();
+        private List<Utility.Tuple<Int32, AbilityData>> ability_data_list_ = new List<Utility.Tuple<Int32, AbilityData>>();
 
         public ItemSetAbilityTableDataImpl() { }
 
@@ -52,11 +52,11 @@ namespace Common
             return ability_data_list_.Count;
         }
 
-        public Tuple<Int32, AbilityData> GetAbilityDataByIndex(Int32 index)
+        public Utility.Tuple<Int32, AbilityData> GetAbilityDataByIndex(Int32 index)
         {
             if (index < ability_data_list_.Count)
                 return ability_data_list_[index];
-            return default(Tuple<Int32, AbilityData>);
+            return default(Utility.Tuple<Int32, AbilityData>);
         }
 
         /// <summary>
@@ -84,11 +84,11 @@ namespace Common
         /// <summary>
         /// Sorted by required count, ascending, so index order matches unlock order.
         /// </summary>
-        public void SetAbilityList(List<Tuple<Int32, AbilityData>> list)
+        public void SetAbilityList(List<Utility.Tuple<Int32, AbilityData>> list)
         {
             ability_data_list_.Clear();
             ability_data_list_.AddRange(list);
-            ability_data_list_.Sort((Tuple<Int32, AbilityData> lhs, Tuple<Int32, AbilityData> rhs) =>
+            ability_data_list_.Sort((Utility.Tuple<Int32, AbilityData> lhs, Utility.Tuple<Int32, AbilityData> rhs) =>
             {
                 return lhs.Item1.CompareTo(rhs.Item1);
             });
@@ -152,7 +152,7 @@ namespace Common
             String id = reader.GetAttribute("id");
             String name = reader.GetAttribute("name");
 
-            List<Tuple<Int32, AbilityData>> ability_data_list = new List<Tuple<int, AbilityData>>();
+            List<Utility.Tuple<Int32, AbilityData>> ability_data_list = new List<Utility.Tuple<int, AbilityData>>();
             // Reads columns set2 to set5. The key i+1 is the piece count needed, so bonuses start
             // at two pieces. Columns whose type parses as Unknown are skipped.
             for (Int32 i = 1; i < 5; i++)
@@ -161,7 +161,7 @@ namespace Common
                 String ability_value = reader.GetAttribute(String.Format("set{0}_ability_value", i + 1));
                 if (ability_type.ToAbilityType()!=Common.AbilityType.Unknown)
                 {
-                    ability_data_list.Add(new Tuple<int, AbilityData>(i + 1, new AbilityData(ability_type.ToAbilityType(), ability_value.ToDouble())));
+                    ability_data_list.Add(new Utility.Tuple<int, AbilityData>(i + 1, new AbilityData(ability_type.ToAbilityType(), ability_value.ToDouble())));
                 }
             }
 

@@ -14,7 +14,7 @@ namespace Common
     {
         private Int32 id_ = 0;
         private List<GemItemType> gem_item_type_list_ = new List<GemItemType>();
-        private List<Tuple<GemItemType, Texture>> slot_texture_list_ = new List<Tuple<GemItemType, Texture>>();
+        private List<Utility.Tuple<GemItemType, Texture>> slot_texture_list_ = new List<Utility.Tuple<GemItemType, Texture>>();
 
         public ItemSlotTableDataImpl() { }
 
@@ -47,12 +47,12 @@ namespace Common
 
         public Texture GetSlotTextureByGemItemType(GemItemType type)
         {
-            var index = slot_texture_list_.FindIndex((Tuple<GemItemType, Texture> v) => { return v.Item1 == type; });
+            var index = slot_texture_list_.FindIndex((Utility.Tuple<GemItemType, Texture> v) => { return v.Item1 == type; });
             if (0 > index)
             {
                 // The icon path is built from the enum name, for example "Slot_MaxHp". It is
                 // loaded on the first request and cached after that.
-                var tmp_required_material = new Tuple<GemItemType, Texture>(type, GameAssetData<GameIconAssetData>.instance.GetGameIconByPath(string.Format("Slot_{0}", type)));
+                var tmp_required_material = new Utility.Tuple<GemItemType, Texture>(type, GameAssetData<GameIconAssetData>.instance.GetGameIconByPath(string.Format("Slot_{0}", type)));
                 slot_texture_list_.Add(tmp_required_material);
                 return tmp_required_material.Item2;
             }

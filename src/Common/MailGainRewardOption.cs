@@ -7,5 +7,6 @@ namespace Common
     public enum MailGainRewardOption
     {
         RemoveAfterGainReward,
+        UseRewardMailAllGain = RemoveAfterGainReward,
     }
 }

@@ -158,6 +158,7 @@ namespace Common {
 			// Saved even with no mails, so IDs are not reused after a reload.
 			res["id_count"] = id_count_;
 			// An empty mailbox writes no info_list key.
+			res["info_list"] = null;
 			if (0 < info_list_.Count) {
 				JsonData info_json_list = new JsonData();
 				foreach (MailInfoImpl e in info_list_) {

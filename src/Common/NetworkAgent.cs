@@ -1,4 +1,3 @@
-using Data;
 using UnityEngine;
 using Common.UI;
 using Net;
@@ -79,7 +78,7 @@ namespace Common
                 return;
             }
 
-            string user_id = AccountInfoManager.instance.userID;
+            int    user_id = AccountInfoManager.instance.userID;
 
             ServerRequestManager.instance.SendDownloadRewardDataReq(user_id, (ack) =>
             {
@@ -111,7 +110,7 @@ namespace Common
                 return;
             }
 
-            string user_id     = AccountInfoManager.instance.userID;
+            int    user_id     = AccountInfoManager.instance.userID;
             string user_name   = AccountInfoManager.instance.userName;
             int    start_index = 0;
             // The list is requested from the top, with at most 99 entries.
@@ -156,7 +155,7 @@ namespace Common
                 return;
             }
 
-            string user_id = AccountInfoManager.instance.userID;
+            int    user_id = AccountInfoManager.instance.userID;
             string user_name = AccountInfoManager.instance.userName;
 
             ServerRequestManager.instance.SendUpdateRankingScoreReq((int)ranking_type, user_id, user_name, score, (ack) =>
@@ -187,7 +186,7 @@ namespace Common
                 return;
             }
 
-            string user_id   = AccountInfoManager.instance.userID;
+            int    user_id   = AccountInfoManager.instance.userID;
             string user_data = AccountInfoManager.instance.SaveToJsonText();
 
             // Empty save data is never sent, and the callback gets null instead of an ack.
@@ -219,7 +218,7 @@ namespace Common
                 return;
             }
 
-            string user_id = AccountInfoManager.instance.userID;
+            int    user_id = AccountInfoManager.instance.userID;
 
             ServerRequestManager.instance.SendLinkGooglePlusIDReq(user_id, google_id, (ack) =>
             {
@@ -241,7 +240,7 @@ namespace Common
                 return;
             }
 
-            string user_id = AccountInfoManager.instance.userID;
+            int    user_id = AccountInfoManager.instance.userID;
 
             ServerRequestManager.instance.SendCouponRewardReq(user_id, coupon_id, (ack) =>
             {

@@ -1,4 +1,3 @@
-using Data;
 using System.Collections.Generic;
 
 namespace Common

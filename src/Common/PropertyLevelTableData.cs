@@ -79,7 +79,7 @@ namespace Common
         {
             // The stored text is a format string. {0} receives the ability value and {1} the
             // ability type, both as display strings.
-            get { return Common.StringTable.Format(description_, new Object[] { propertyData.abilityData.ToAbilityValueString(), propertyData.abilityData.ToAbilityTypeString() }); }
+            get { return Common.StringTable.Format(description_, new object[] { propertyData.abilityData.ToAbilityValueString(), propertyData.abilityData.ToAbilityTypeString() }); }
             set { description_ = value; }
         }
 

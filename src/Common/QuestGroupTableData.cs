@@ -2,6 +2,7 @@ namespace Common
 {
     public interface QuestGroupTableData
     {
+        enum SpanType { RESET_BY_04 = (int)QuestSpanType.Daily }
         int groupID { get; }
         /// <summary>
         /// Uses QuestSpanType. None means no repeat period, and spanValue goes with it.

@@ -175,6 +175,7 @@ namespace Common
 			JsonData jdata = new JsonData ();
 			
 			jdata ["id_count"] = id_count_;
+			jdata ["info_list"] = null;
 			
 			if (0 < info_list_.Count) {
 				JsonData jdataInfoList = new JsonData ();

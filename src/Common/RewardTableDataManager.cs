@@ -4,6 +4,7 @@ namespace Common
 {
     public interface RewardTableDataManager
     {
+        static RewardTableDataManager instance { get { return GameTable<RewardTableDataManager>.instance; } }
         int GetCountOfRewardTableDataGroup();
         RewardTableDataGroup GetRewardTableDataGroupByIndex(int index);
         /// <summary>

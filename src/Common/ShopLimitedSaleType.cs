@@ -12,5 +12,6 @@ namespace Common
         Weekly,     // 주간
         Monthly,    // 월간
         Account,    // 계정
+        NoLimited = None,
     }
 }

@@ -24,6 +24,8 @@ namespace InGame
 
         public override ConsumableItemType consumableType { get  { return ConsumableItemType.HpPotion; } }
 
+        public override bool isActivate { get { return null != owner && !isEmpty && !owner.ability.isMaxHp; } }
+
         public override void Execute()
         {
             // A dead owner gets nothing: the cooldown does not start and no item is spent.

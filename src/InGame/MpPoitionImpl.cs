@@ -24,6 +24,8 @@ namespace InGame
 
         public override ConsumableItemType consumableType { get { return ConsumableItemType.MpPotion; } }
 
+        public override bool isActivate { get { return null != owner && !isEmpty && !owner.ability.isMaxMp; } }
+
         public override void Execute()
         {
             // A dead owner gets nothing: the cooldown does not start and no item is spent.

@@ -23,6 +23,7 @@ namespace InGame
 		float leftCoolTime				{ get; }					// 쿨타임 시간
 		float leftCoolTimeRate			{ get; }					// 쿨타임 비율(0.0 ~ 1.0)
 		Texture iconTexture				{ get; }					// 스킬 아이콘
+		PlayerActor owner				{ get; }					// 스킬 소유자
 
 		void Init(PlayerActor owner);								// 초기화
 		void UnInit();												// 해제
@@ -257,6 +258,7 @@ namespace InGame
 	{
 		int	slotNumber				{ get; }					// 스킬 슬롯 번호
 		Skill activedSkill			{ get; }					// 실행 중인 스킬
+		SkillSlotImpl.OnChangedActiveSkill onChangedActiveSkill { get; set; }	// 실행 중인 스킬 변경 이벤트
 
 		int GetCountOfSkill();									// 슬롯에 종속된 스킬 개수
 		Skill GetSkillByIndex(int index);						// 슬롯에 종속된 스킬

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Protocol;
-using Module.Log;
 using Utility;
-using Global;
 
 namespace InGame
 {

@@ -1,11 +1,25 @@
+using System.Collections.Generic;
+using Common;
+
 namespace OutGame
 {
 	/// <summary>
-	/// DeselectItemInfo takes no argument, so it cannot target one specific item.
+	/// Selection of items by unique ID (SelectItemInfoSystemImpl).
 	/// </summary>
 	public interface SelectItemInfoSystem : SelectItemSystem
 	{
-		void SelectItemInfo( Common.DefaultItemInfo info );
-		void DeselectItemInfo();
+		int			maxSelectCount		{ get; }
+
+		bool		IsSelectedByUID		( int uid );
+		bool		SelectByUID			( int uid );
+		bool		DeselectByUID		( int uid );
+		void		DeselectAll			( bool do_callback = true );
+		bool		HasSelected			();
+
+		int			GetCountOfItemInfo	();
+		ItemInfo	GetItemInfoByIndex	( int index );
+		T			GetItemInfoByIndex<T>( int index ) where T : class, ItemInfo;
+		ItemInfo	GetLastItemInfo		();
+		List<ItemInfo>	GetItemInfoList	();
 	}
 }

@@ -5,13 +5,15 @@ using Common;
 namespace OutGame
 {
 	/// <summary>
-	/// This keeps an int value per item info. SetSelectedItem stores it and GetSelectedItemValue
-	/// reads it back.
+	/// Selection of stacked items by item ID (SelectItemOverlapBinderSystemImpl).
 	/// </summary>
 	public interface SelectItemOverlapBinderSystem : SelectItemSystem
 	{
-		void	ClearSelectedItem();
-		void	SetSelectedItem( DefaultItemInfo item_info , int value );
-		int		GetSelectedItemValue( DefaultItemInfo item_info );
+		bool	IsSelectedByItemID	( int item_id );
+		bool	SelectByItemID		( int item_id );
+		bool	DeselectByItemID	( int item_id );
+		void	DeselectAll			( bool do_callback = true );
+
+		T		GetItemOverlapBinderByIndex<T>( int index ) where T : class, ItemOverlapBinder;
 	}
 }

@@ -302,7 +302,7 @@ namespace OutGame
 		}
 			
 		/* 全ての選択を解除 */
-		public void DeselectAll(bool do_callback)
+		public void DeselectAll(bool do_callback = true)
 		{
 			id_list_.Clear();
 			refreshable_ = true;

@@ -26,7 +26,7 @@ namespace InGame.UI
 		//-----------------------------------------------------------
 		public void Init()
 		{
-			inventory_ = Common.ItemInfoManager.instance.inventory;
+			inventory_ = Common.AccountInfo<Common.ItemInfoManager>.instance.inventory;
 		}
 
 		public void UnInit()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using InGame.Common;
 using InGame;
 
 namespace InGame.UI

@@ -7,7 +7,7 @@ using OutGame.UI;
 
 namespace OutGame.FSM
 {
-	public class AvatarState : State<AvatarState>, AvatarPageEventListener
+	public class AvatarState : State<AvatarState>, AvatarPageEventListener, BackButtonTopbarEvenetListener, CurrencyTopbarEventListener
 	{
 		public override int Type { get { return (int)OutGameFSMType.Avatar; } }
 

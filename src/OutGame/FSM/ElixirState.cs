@@ -7,7 +7,7 @@ using OutGame.UI;
 
 namespace OutGame.FSM
 {
-	public class ElixirState : State<ElixirState>, ElixirPageEventListener
+	public class ElixirState : State<ElixirState>, ElixirPageEventListener, BackButtonTopbarEvenetListener, CurrencyTopbarEventListener
 	{
 		public override int Type { get { return (int)OutGameFSMType.Elixir; } }
 

@@ -5,6 +5,7 @@ using System;
 using Common.UI;
 using Common;
 using Utility;
+using OutGame.UI;
 
 namespace OutGame.FSM
 {

@@ -12,7 +12,7 @@ namespace OutGame.FSM
     /// FSM state for picking a dungeon mode, then entering or sweep-clearing a dungeon of that
     /// mode; dungeon_type_ is Unknown while no mode is chosen.
     /// </summary>
-    public class SelectPlayOptionState : State<SelectPlayOptionState>, SelectPlayOptionPageEvenetListener
+    public class SelectPlayOptionState : State<SelectPlayOptionState>, SelectPlayOptionPageEvenetListener, BackButtonTopbarEvenetListener, CurrencyTopbarEventListener
     {
         /// <summary>
         /// Raised only by the infinity sweep clear, and only when it yields at least one reward.

@@ -12,7 +12,7 @@ namespace OutGame.FSM
     /// FSM state for the shop; buys by real money, ads, free or in-game currency and shows the
     /// rewards.
     /// </summary>
-    public class ShopState : State<ShopState>, ShopPageEventListener
+    public class ShopState : State<ShopState>, ShopPageEventListener, BackButtonTopbarEvenetListener, CurrencyTopbarEventListener
     {
         private ShopPageUI     page_ui_        = null;
         /// <summary>

@@ -9,7 +9,7 @@ namespace OutGame.FSM
     /// <summary>
     /// FSM state for the skill screen; levels up skills paid with currency.
     /// </summary>
-    public class SkillState : State<SkillState>, SkillPageEventListener
+    public class SkillState : State<SkillState>, SkillPageEventListener, BackButtonTopbarEvenetListener, CurrencyTopbarEventListener
     {
         private SkillPageUI page_ui_ = null;
 

@@ -2,7 +2,6 @@ namespace OutGame.UI
 {
     using Common;
     using Common.UI;
-    using Common.TableData;
 
     using UnityEngine;
 

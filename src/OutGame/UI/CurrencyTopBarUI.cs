@@ -13,7 +13,7 @@ namespace OutGame.UI
     public class Currency_ItemUI : MonoObject
     {
         [SerializeField] private CurrencyTopBarUI owner_ = null;
-        [SerializeField] private Print_TypeCurrencyUI print_ui_ = null;
+        [SerializeField] private CurrencyInfoUI print_ui_ = null;
         [SerializeField] private CurrencyType currency_type_;
 
         private CurrencyInfo currency_ = null;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Common;
 using Common.UI;
+using Utility;
 
 namespace OutGame.UI
 {

@@ -2,6 +2,7 @@ namespace OutGame.UI
 {
     using UnityEngine;
     using Common;
+    using Utility;
 
     /// <summary>
     /// ダンジョンリスト下部UI

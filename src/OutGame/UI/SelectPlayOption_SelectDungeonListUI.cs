@@ -3,6 +3,7 @@ namespace OutGame.UI
     using UnityEngine;
     using System.Collections.Generic;
     using Common;
+    using Utility;
     using OutGame.FSM;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Parameter;
 using UnityEngine;
 using HutongGames.PlayMaker.Actions;
 

@@ -87,7 +87,7 @@ namespace OutGame.UI
 
 
 		// メンバ変数
-		[UnityEngine.SerializeField] private Print_TypeCurrencyUI					print_ui_;				// 通貨UI
+		[UnityEngine.SerializeField] private CurrencyInfoUI							print_ui_;				// 通貨UI
 		
 		private CurrencyInfo														info_;
 	};

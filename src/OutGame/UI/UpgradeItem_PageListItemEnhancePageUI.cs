@@ -1,8 +1,6 @@
 using UnityEngine;
-using Constant;
 using Common;
 using OutGame.FSM;
-using OutGame.Utility;
 using Utility;
 
 namespace OutGame.UI

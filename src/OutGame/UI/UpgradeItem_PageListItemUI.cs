@@ -1,8 +1,6 @@
 using UnityEngine;
 using Utility;
-using OutGame.Utility;
 using OutGame.FSM;
-using Constant;
 using Common;
 
 namespace OutGame.UI

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Common;
-using Constant;
 using Utility;
 
 namespace OutGame.UI

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Constant;
 using Common;
 using Utility;
 

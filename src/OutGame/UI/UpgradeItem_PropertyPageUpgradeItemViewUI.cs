@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common;
-using Constant;
 using Utility;
 
 namespace OutGame.UI

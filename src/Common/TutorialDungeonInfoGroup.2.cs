@@ -1,0 +1,6 @@
+namespace Common
+{
+	public interface TutorialDungeonInfoGroup : DungeonInfoGroup
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace InGame
+{
+    /// <summary>
+    /// The control (player input or monster AI) of one actor, run by its controller FSM.
+    /// </summary>
+    public interface ActorController
+    {
+        Actor targetActor { get; set; }
+        int targetActorUID { get; }
+        bool isDestroyable { get; set; }
+
+        void Init(Transform parent);
+        void UnInit();
+        void MoveFrame();
+    }
+}

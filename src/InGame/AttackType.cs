@@ -1,0 +1,11 @@
+namespace InGame
+{
+    /// <summary>
+    /// Strength of an attack; Strong breaks guard and invincibility.
+    /// </summary>
+    public enum AttackType
+    {
+        Normal,
+        Strong,
+    }
+}

@@ -1,0 +1,8 @@
+namespace InGame
+{
+    public enum CameraControllerType
+    {
+        ThirdPerson,
+        StageClearResult,
+    }
+}

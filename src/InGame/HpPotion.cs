@@ -1,0 +1,9 @@
+namespace InGame
+{
+    /// <summary>
+    /// Health potion.
+    /// </summary>
+    public interface HpPotion : Potion
+    {
+    }
+}

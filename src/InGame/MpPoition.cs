@@ -1,0 +1,9 @@
+namespace InGame
+{
+    /// <summary>
+    /// Mana potion.
+    /// </summary>
+    public interface MpPoition : Potion
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace InGame.UI
+{
+    public enum PageUIType
+    {
+        Game,
+    }
+}

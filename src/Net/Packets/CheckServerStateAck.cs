@@ -1,0 +1,15 @@
+using LitJson;
+
+namespace Net.Packets
+{
+	public class CheckServerStateAck : Ack
+	{
+		public System.DateTime serverDateTime { get; set; }
+
+		public override void LoadFromJsonData(JsonData jdata)
+		{
+			base.LoadFromJsonData(jdata);
+			serverDateTime = ToDateTime(jdata[PacketKey.SERVER_DATE_TIME]);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Net.Packets
+{
+	public class GuestAuthDevAck : AuthAck
+	{
+	}
+}

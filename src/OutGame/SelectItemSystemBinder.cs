@@ -1,0 +1,15 @@
+namespace OutGame
+{
+	/// <summary>
+	/// Keeps selection systems by name and relays their select events.
+	/// </summary>
+	public interface SelectItemSystemBinder
+	{
+		void Init();
+		void UnInit();
+
+		T GetSystemByName<T>(string name) where T : SelectItemSystemImpl;
+
+		void ResetInfo();
+	}
+}

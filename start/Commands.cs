@@ -1,0 +1,271 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Common.UI;
+using UnityEngine;
+
+namespace Start
+{
+	/// <summary>
+	/// The typed commands, one a line: what a player's touches and eyes do on a device.
+	///   click &lt;Type&gt; &lt;Method&gt; [args]   call a handler of a live component, as its button would
+	///   input &lt;Type or object path&gt; &lt;text&gt;   set the text of an input field
+	///   frames &lt;N&gt; | wait &lt;seconds&gt;       let frames or time pass
+	///   show                             print what the screen shows
+	///   server stop                      stop the server stand-in (when the start runs it)
+	///   quit
+	/// </summary>
+	public class Commands
+	{
+		private readonly TextWriter out_;
+
+		public GameServerProcess server;
+
+		public Commands(TextWriter output)
+		{
+			out_ = output;
+		}
+
+		/// <summary>Runs one line; false once the line asks to quit.</summary>
+		public bool Run(string line)
+		{
+			line = line.Trim();
+			if (0 == line.Length || line.StartsWith("#"))
+				return true;
+
+			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			try
+			{
+				switch (words[0])
+				{
+					case "quit":
+						return false;
+					case "click":
+						Click(words);
+						break;
+					case "input":
+						Input(line, words);
+						break;
+					case "frames":
+						Host.RunFrames(int.Parse(words[1], CultureInfo.InvariantCulture));
+						break;
+					case "wait":
+						Host.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
+						break;
+					case "show":
+						out_.Write(Show());
+						break;
+					case "server":
+						if (null == server)
+							out_.WriteLine("the server stand-in is not run by the start");
+						else if (words.Length > 1 && "stop" == words[1])
+							server.Stop();
+						out_.WriteLine("server: {0}", null != server && server.isRunning ? "running" : "stopped");
+						break;
+					default:
+						out_.WriteLine("commands: click <Type> <Method> [args] | input <Type or path> <text> | frames <N> | wait <seconds> | show | server stop | quit");
+						break;
+				}
+			}
+			catch (Exception e)
+			{
+				if (e is TargetInvocationException && null != e.InnerException)
+					e = e.InnerException;
+				out_.WriteLine("{0}: {1}: {2}", words[0], e.GetType().Name, e.Message);
+			}
+			return false == EngineLoop.quitRequested;
+		}
+
+		// ---- click ----
+
+		void Click(string[] words)
+		{
+			if (words.Length < 3)
+				throw new ArgumentException("click <Type> <Method> [args]");
+
+			Component target = Find(words[1]);
+			string[] args = words.Skip(3).ToArray();
+
+			MethodInfo method = null;
+			for (Type t = target.GetType(); null != t && null == method; t = t.BaseType)
+			{
+				method = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(m => m.Name == words[2] && m.GetParameters().Length == args.Length && false == m.IsGenericMethodDefinition);
+			}
+			if (null == method)
+				throw new MissingMethodException(target.GetType().Name, words[2]);
+
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] values = new object[args.Length];
+			for (int i = 0; i < args.Length; ++i)
+				values[i] = Convert(args[i], parameters[i].ParameterType);
+
+			object result = method.Invoke(method.IsStatic ? null : target, values);
+			if (result is IEnumerator routine && target is MonoBehaviour behaviour)
+				behaviour.StartCoroutine(routine);
+
+			out_.WriteLine("clicked {0}.{1}", target.GetType().Name, method.Name);
+		}
+
+		static object Convert(string text, Type type)
+		{
+			if (typeof(string) == type)
+				return text;
+			if (type.IsEnum)
+				return Enum.Parse(type, text);
+			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+
+		// ---- input ----
+
+		void Input(string line, string[] words)
+		{
+			if (words.Length < 2)
+				throw new ArgumentException("input <Type or object path> <text>");
+
+			// The text is the rest of the line after the target (may be empty).
+			int at = line.IndexOf(words[1], "input".Length, StringComparison.Ordinal) + words[1].Length;
+			string text = line.Substring(at).Trim();
+
+			UIInput field = null;
+			Component component = FindOrNull(words[1]);
+			if (null != component)
+			{
+				field = component as UIInput ?? component.GetComponentInChildren<UIInput>(true);
+			}
+			else
+			{
+				GameObject go = AllObjects().FirstOrDefault(g => Path(g) == words[1] || Path(g).EndsWith("/" + words[1], StringComparison.Ordinal));
+				if (null != go)
+					field = go.GetComponent<UIInput>() ?? go.GetComponentInChildren<UIInput>(true);
+			}
+			if (null == field)
+				throw new ArgumentException("no input field at " + words[1]);
+
+			field.value = text;
+			out_.WriteLine("input {0} = \"{1}\"", Path(field.gameObject), field.value);
+		}
+
+		// ---- show ----
+
+		/// <summary>The scene, the current pages and open popups with their labels, message boxes, toasts.</summary>
+		public string Show()
+		{
+			var text = new StringWriter();
+
+			var scenes = new List<string>();
+			for (int i = 0; i < UnityEngine.SceneManagement.SceneManager.sceneCount; ++i)
+				scenes.Add(UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name);
+			text.WriteLine("scene: {0} (loaded: {1})", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name, string.Join(", ", scenes));
+
+			foreach (Component manager in AllComponents().Where(c => IsGeneric(c.GetType(), typeof(PageUIManager<,>))))
+			{
+				var page = manager.GetType().GetProperty("currPageUI").GetValue(manager) as Component;
+				if (null == page)
+					continue;
+				text.WriteLine("page: {0}", page.GetType().Name);
+				Labels(text, page.gameObject);
+			}
+
+			foreach (Component manager in AllComponents().Where(c => IsGeneric(c.GetType(), typeof(PopupUIManager<,>))))
+			{
+				int count = (int)manager.GetType().GetMethod("GetCountOfOpenedPopupUI").Invoke(manager, null);
+				for (int i = 0; i < count; ++i)
+				{
+					var popup = manager.GetType().GetMethod("GetOpenedPopupUIByIndex").Invoke(manager, new object[] { i }) as Component;
+					if (null == popup)
+						continue;
+					text.WriteLine("popup: {0}", popup.GetType().Name);
+					Labels(text, popup.gameObject);
+				}
+			}
+
+			if (null != MessageBoxUI.instance && MessageBoxUI.instance.IsShow)
+			{
+				text.WriteLine("message box:");
+				Labels(text, MessageBoxUI.instance.gameObject);
+			}
+
+			if (null != WaitRequestUI.Instance && WaitRequestUI.Instance.IsShow)
+				text.WriteLine("waiting for the server");
+
+			if (null != ToastPopupUI.instance)
+			{
+				var root = Structure.Get(ToastPopupUI.instance, "root_object_") as GameObject;
+				if (null != root && root.activeInHierarchy)
+				{
+					text.WriteLine("toast:");
+					Labels(text, root);
+				}
+			}
+
+			return text.ToString();
+		}
+
+		static void Labels(TextWriter text, GameObject root)
+		{
+			foreach (UILabel label in root.GetComponentsInChildren<UILabel>(false))
+			{
+				if (false == string.IsNullOrEmpty(label.text))
+					text.WriteLine("  {0}: {1}", label.name, label.text);
+			}
+		}
+
+		static bool IsGeneric(Type type, Type definition)
+		{
+			for (Type t = type; null != t; t = t.BaseType)
+			{
+				if (t.IsGenericType && t.GetGenericTypeDefinition() == definition)
+					return true;
+			}
+			return false;
+		}
+
+		// ---- finding live objects ----
+
+		/// <summary>Live objects of every loaded scene (active or not) and the active persistent ones.</summary>
+		static IEnumerable<GameObject> AllObjects()
+		{
+			var found = new List<GameObject>();
+			foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
+				found.Add(c.gameObject);
+			for (int i = 0; i < UnityEngine.SceneManagement.SceneManager.sceneCount; ++i)
+			{
+				foreach (GameObject root in UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).GetRootGameObjects())
+					found.AddRange(root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject));
+			}
+			return found.Distinct();
+		}
+
+		static IEnumerable<Component> AllComponents()
+		{
+			return AllObjects().SelectMany(go => go.GetComponents<Component>()).Distinct()
+				.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1);
+		}
+
+		static Component FindOrNull(string type_name)
+		{
+			return AllComponents().FirstOrDefault(c => c.GetType().Name == type_name || c.GetType().FullName == type_name);
+		}
+
+		public static Component Find(string type_name)
+		{
+			Component found = FindOrNull(type_name);
+			if (null == found)
+				throw new ArgumentException("no live " + type_name);
+			return found;
+		}
+
+		static string Path(GameObject go)
+		{
+			string path = go.name;
+			for (Transform t = go.transform.parent; null != t; t = t.parent)
+				path = t.name + "/" + path;
+			return path;
+		}
+	}
+}

@@ -1,2 +1,0 @@
-using Xunit;
-public class BuildTests { [Fact] public void Builds() { Assert.True(true); } }
