@@ -108,7 +108,10 @@ namespace Start
 			if (result is IEnumerator routine && target is MonoBehaviour behaviour)
 				behaviour.StartCoroutine(routine);
 
-			out_.WriteLine("clicked {0}.{1}", target.GetType().Name, method.Name);
+			if (typeof(void) == method.ReturnType || result is IEnumerator)
+				out_.WriteLine("clicked {0}.{1}", target.GetType().Name, method.Name);
+			else
+				out_.WriteLine("clicked {0}.{1} = {2}", target.GetType().Name, method.Name, result);
 		}
 
 		static object Convert(string text, Type type)
@@ -160,7 +163,7 @@ namespace Start
 			var scenes = new List<string>();
 			for (int i = 0; i < UnityEngine.SceneManagement.SceneManager.sceneCount; ++i)
 				scenes.Add(UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name);
-			text.WriteLine("scene: {0} (loaded: {1})", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name, string.Join(", ", scenes));
+			text.WriteLine("scene: {0} (active: {1})", string.Join(" + ", scenes), UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
 			foreach (Component manager in AllComponents().Where(c => IsGeneric(c.GetType(), typeof(PageUIManager<,>))))
 			{
@@ -168,6 +171,7 @@ namespace Start
 				if (null == page)
 					continue;
 				text.WriteLine("page: {0}", page.GetType().Name);
+				Parts(text, page);
 				Labels(text, page.gameObject);
 			}
 
@@ -180,6 +184,7 @@ namespace Start
 					if (null == popup)
 						continue;
 					text.WriteLine("popup: {0}", popup.GetType().Name);
+					Parts(text, popup);
 					Labels(text, popup.gameObject);
 				}
 			}
@@ -204,6 +209,19 @@ namespace Start
 			}
 
 			return text.ToString();
+		}
+
+		/// <summary>The page's own objects (touch areas, boxes) that it shows or hides.</summary>
+		static void Parts(TextWriter text, Component page)
+		{
+			for (Type t = page.GetType(); null != t && typeof(MonoBehaviour) != t; t = t.BaseType)
+			{
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (typeof(GameObject) == field.FieldType && field.GetValue(page) is GameObject go && null != go)
+						text.WriteLine("  [{0}] {1}", go.activeSelf ? "shown" : "hidden", field.Name.Trim('_'));
+				}
+			}
 		}
 
 		static void Labels(TextWriter text, GameObject root)

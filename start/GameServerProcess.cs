@@ -67,9 +67,14 @@ namespace Start
 				throw new InvalidOperationException("the server stand-in did not start");
 			}
 
-			// Its later output (answers to its own commands) is not needed.
-			server.process_.OutputDataReceived += (sender, e) => { };
-			server.process_.BeginOutputReadLine();
+			// Its later output (answers to its own commands) is not needed, only drained.
+			var output = server.process_.StandardOutput;
+			var drain = new System.Threading.Thread(() => { try { while (null != output.ReadLine()) { } } catch (Exception) { } });
+			drain.IsBackground = true;
+			drain.Start();
+
+			// The server goes with this process, however it ends.
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => server.Dispose();
 			return server;
 		}
 

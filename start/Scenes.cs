@@ -102,14 +102,25 @@ namespace Start
 			List(box, "content_ui_list_",
 				Child<MessageBoxContentUI>(root_object, "Content_Normal"),
 				Child<MessageBoxContentUI>(root_object, "Content_Price"));
-			List(box, "button_ui_list_",
-				Child<MessageBoxButtonUI>(root_object, "Button_Progress"),
-				Child<MessageBoxButtonUI>(root_object, "Button_Ok"),
-				Child<MessageBoxButtonUI>(root_object, "Button_Ok_Cancel"));
+			var progress = Child<MessageBoxButtonUI>(root_object, "Button_Progress");
+			var ok = Child<MessageBoxButtonUI>(root_object, "Button_Ok");
+			var ok_cancel = Child<MessageBoxButtonUI>(root_object, "Button_Ok_Cancel");
+			List(box, "button_ui_list_", progress, ok, ok_cancel);
+
+			// A row shows only its own buttons: Progress none, Ok the OK button, Ok_Cancel both.
+			Part(progress, "ok_button", false, OkButton);
+			Part(progress, "cancel_button", false, CancelButton);
+			Part(ok, "ok_button", true, OkButton);
+			Part(ok, "cancel_button", false, CancelButton);
+			Part(ok_cancel, "ok_button", true, OkButton);
+			Part(ok_cancel, "cancel_button", true, CancelButton);
 
 			root_object.SetActive(false);
 			return go;
 		}
+
+		static readonly string[] OkButton = { "ok_button_label_", "ok_button_icon_", "ok_button_table_", "ok_price_ui_" };
+		static readonly string[] CancelButton = { "cancel_button_label_", "cancel_button_icon_", "cancel_button_table_", "cancel_price_ui_" };
 
 		/// <summary>FadeInOutUI with its cover (obj_, hidden) and the fade sequence.</summary>
 		public static GameObject BuildFadeInOut()

@@ -113,23 +113,33 @@ namespace HutongGames.PlayMaker
 				return;
 			}
 
+			// Sent from outside the actions: the transition happens before this returns.
+			bool outside = !running_actions_;
 			bool used = false;
-			foreach (var action in active_.actions)
+			running_actions_ = true;
+			try
 			{
-				if (action.Enabled && !action.Finished)
+				foreach (var action in active_.actions)
 				{
-					used |= action.Event(fsmEvent);
+					if (action.Enabled && !action.Finished)
+					{
+						used |= action.Event(fsmEvent);
+					}
 				}
 			}
-			if (used)
+			finally
 			{
-				return;
+				running_actions_ = !outside;
 			}
 
-			var to = FindTransition(fsmEvent.Name);
-			if (null != to)
+			// The first transition asked for wins; the actions after it in the state do not run.
+			if (!used && null == next_state_)
 			{
-				GoTo(to);
+				next_state_ = FindTransition(fsmEvent.Name);
+			}
+			if (outside)
+			{
+				RunTransitions();
 			}
 		}
 
@@ -243,7 +253,6 @@ namespace HutongGames.PlayMaker
 		private void GoTo(string stateName)
 		{
 			next_state_ = stateName;
-			// Inside an action, the switch happens once that action returns.
 			if (!running_actions_)
 			{
 				RunTransitions();
