@@ -60,11 +60,9 @@ namespace Start
 						out_.Write(Show());
 						break;
 					case "server":
-						if (null == server)
-							out_.WriteLine("the server stand-in is not run by the start");
-						else if (words.Length > 1 && "stop" == words[1])
+						if (null != server && words.Length > 1 && "stop" == words[1])
 							server.Stop();
-						out_.WriteLine("server: {0}", null != server && server.isRunning ? "running" : "stopped");
+						out_.WriteLine("server: {0}", null == server ? "not run by the start" : server.isRunning ? "running" : "stopped");
 						break;
 					default:
 						out_.WriteLine("commands: click <Type> <Method> [args] | input <Type or path> <text> | frames <N> | wait <seconds> | show | server stop | quit");
@@ -194,6 +192,9 @@ namespace Start
 				text.WriteLine("message box:");
 				Labels(text, MessageBoxUI.instance.gameObject);
 			}
+
+			if (null != FadeInOutUI.Instance && Structure.Get(FadeInOutUI.Instance, "obj_") is GameObject cover && null != cover && cover.activeSelf)
+				text.WriteLine("faded out (the screen is covered)");
 
 			if (null != WaitRequestUI.Instance && WaitRequestUI.Instance.IsShow)
 				text.WriteLine("waiting for the server");

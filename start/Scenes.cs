@@ -21,7 +21,7 @@ namespace Start
 			SceneRegistry.Register("CI", BuildCI);
 			SceneRegistry.Register("ServerConnect", BuildServerConnect);
 			SceneRegistry.Register("Lobby", BuildLobby);
-			Placeholder("OutGame");
+			SceneRegistry.Register("OutGame", OutGameScene.Build);
 			Placeholder("InGame");
 		}
 

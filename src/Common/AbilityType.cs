@@ -3,7 +3,8 @@ namespace Common
     /// <summary>
     /// The 39 abilities (0..38). Their names are the ability columns of the avatar, avatar level,
     /// monster and monster level tables and the values saved in JSON, so the names matter.
-    /// The aliases come after the real names, so ToString gives the real name.
+    /// The range starts alias Unknown, not a real value: a second name on a real value could
+    /// take its place in ToString, and the names are read as table columns.
     /// </summary>
     public enum AbilityType
     {
@@ -50,8 +51,8 @@ namespace Common
         PerceptionRange,
 
         // 範囲の始まり
-        STR = PhysicalPower,
-        Level = PhysicalPower,
+        STR = Unknown,
+        Level = Unknown,
 
         // 範囲の終わり (= 39)
         Count = PerceptionRange + 1,

@@ -1,77 +1,12 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 namespace Common
 {
-    public class GameIconAssetData : GameAssetData<GameIconAssetData>
+    public class GameIconAssetData : GameAssetData<GameIconAssetData, Texture>
     {
-        [Serializable]
-        public class AssetData
-        {
-            [SerializeField]
-            public Texture asset;
-
-            [SerializeField]
-            public string path = string.Empty;
-        }
-
-        [SerializeField]
-        private List<AssetData> data_list_ = new List<AssetData>();
-
-        [SerializeField]
-        private string default_path_ = string.Empty;
-
-        private Dictionary<string, AssetData> data_dict_ = new Dictionary<string, AssetData>();
-
-        public GameIconAssetData()
-        {
-
-        }
-
-        public override void Init()
-        {
-            base.Init();
-
-            data_dict_.Clear();
-            foreach (var iter in data_list_)
-            {
-                data_dict_.Add(iter.path, iter);
-            }
-        }
-
-        public override void UnInit()
-        {
-            base.UnInit();
-        }
-
         public Texture GetGameIconByPath(string path)
         {
-            if (string.IsNullOrEmpty(path))
-                return null;
-
-            AssetData data_instance = null;
-            if (false == data_dict_.TryGetValue(path, out data_instance) || null == data_instance.asset)
-            {
-                // Missing art: a blank placeholder, kept for the next lookup.
-                data_instance = new AssetData();
-                data_instance.path = path;
-                data_instance.asset = Resources.Load<Texture>(path);
-                data_dict_[path] = data_instance;
-            }
-            return data_instance.asset;
+            return GetAssetByPath(path);
         }
-        #region Data Collection Code
-        [ContextMenu("Collect")]
-        public override void Collect()
-        {
-        }
-
-        private string MakeAssetPath(string path)
-        {
-            return Path.Combine(Path.Combine("Assets", default_path_), string.Format("{0}.png", path));
-        }
-        #endregion Data Collection Code
     }
 }
