@@ -13,11 +13,15 @@ namespace Start
 	/// <summary>
 	/// The typed commands, one a line: what a player's touches and eyes do on a device.
 	///   click &lt;Type&gt; &lt;Method&gt; [args]   call a handler of a live component, as its button would
+	///                                    (Type#N: the N-th live one, from 0, the shown ones first)
 	///   input &lt;Type or object path&gt; &lt;text&gt;   set the text of an input field
+	///   key &lt;KeyCode&gt;                  press a key (e.g. Escape, a phone's back key) for the next frame
 	///   frames &lt;N&gt; | wait &lt;seconds&gt;       let frames or time pass
+	///   background &lt;seconds&gt;             the app goes to the background (OnApplicationPause(true)), that
+	///                                    much real time passes with no frame, then it comes back (false)
 	///   show                             print what the screen shows
 	///   server stop                      stop the server stand-in (when the start runs it)
-	///   quit
+	///   quit                             quit the app (OnApplicationQuit), then the start ends
 	/// </summary>
 	public class Commands
 	{
@@ -43,12 +47,22 @@ namespace Start
 				switch (words[0])
 				{
 					case "quit":
+						// The player's quit: OnApplicationQuit (the server save), a moment for what it sent.
+						Application.Quit();
+						System.Threading.Thread.Sleep(1000);
 						return false;
 					case "click":
 						Click(words);
 						break;
 					case "input":
 						Input(line, words);
+						break;
+					case "key":
+						UnityEngine.Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+						out_.WriteLine("key {0} pressed (next frame)", words[1]);
+						break;
+					case "background":
+						Background(float.Parse(words[1], CultureInfo.InvariantCulture));
 						break;
 					case "frames":
 						Host.RunFrames(int.Parse(words[1], CultureInfo.InvariantCulture));
@@ -65,7 +79,7 @@ namespace Start
 						out_.WriteLine("server: {0}", null == server ? "not run by the start" : server.isRunning ? "running" : "stopped");
 						break;
 					default:
-						out_.WriteLine("commands: click <Type> <Method> [args] | input <Type or path> <text> | frames <N> | wait <seconds> | show | server stop | quit");
+						out_.WriteLine("commands: click <Type> <Method> [args] | input <Type or path> <text> | key <KeyCode> | frames <N> | wait <seconds> | background <seconds> | show | server stop | quit");
 						break;
 				}
 			}
@@ -119,6 +133,18 @@ namespace Start
 			if (type.IsEnum)
 				return Enum.Parse(type, text);
 			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+
+		// ---- background ----
+
+		/// <summary>The app in the background for a while: paused, no frames, then resumed.</summary>
+		void Background(float seconds)
+		{
+			Application.Pause(true);
+			out_.WriteLine("in the background for {0} s", seconds);
+			System.Threading.Thread.Sleep(TimeSpan.FromSeconds(seconds));
+			Application.Pause(false);
+			out_.WriteLine("back from the background");
 		}
 
 		// ---- input ----
@@ -184,6 +210,17 @@ namespace Start
 					text.WriteLine("popup: {0}", popup.GetType().Name);
 					Parts(text, popup);
 					Labels(text, popup.gameObject);
+				}
+			}
+
+			// The notices (level up, battle power, quest complete, inventory full...): their obj_ shown.
+			foreach (Component notice in AllComponents().Where(c => c.GetType().Name.EndsWith("NoticeUI", StringComparison.Ordinal)).Distinct())
+			{
+				FieldInfo field = notice.GetType().GetField("obj_", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (null != field && field.GetValue(notice) is GameObject shown && null != shown && shown.activeInHierarchy)
+				{
+					text.WriteLine("notice: {0}", notice.GetType().Name);
+					Labels(text, notice.gameObject);
 				}
 			}
 
@@ -266,9 +303,14 @@ namespace Start
 				.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1);
 		}
 
+		/// <summary>The first live component of the type; "Type#N" the N-th one (from 0, the active ones first).</summary>
 		static Component FindOrNull(string type_name)
 		{
-			return AllComponents().FirstOrDefault(c => c.GetType().Name == type_name || c.GetType().FullName == type_name);
+			int index = 0;
+			int at = type_name.LastIndexOf('#');
+			if (at > 0 && int.TryParse(type_name.Substring(at + 1), NumberStyles.None, CultureInfo.InvariantCulture, out index))
+				type_name = type_name.Substring(0, at);
+			return AllComponents().Where(c => c.GetType().Name == type_name || c.GetType().FullName == type_name).Skip(index).FirstOrDefault();
 		}
 
 		public static Component Find(string type_name)

@@ -47,6 +47,7 @@ namespace Start
 				states.AddComponent<LeaveState>());
 
 			BuildUI(root);
+			OutGameMenus.Build(root);
 			BuildActor(root);
 			BuildCamera(root);
 
@@ -75,6 +76,8 @@ namespace Start
 			// popup sequence (root_object shown on open, hidden on close).
 			PopupFsms(root);
 			FillBlanks.Fill(root);
+			// The lists of the avatar, smelting, elixir and skill screens (start/OutGameScreens.cs).
+			OutGameScreens.Build(root);
 			FillBlanks.Fill(shared);
 		}
 
@@ -231,7 +234,7 @@ namespace Start
 		/// Unity Ads and AdColony, each with its ids. The ad stand-ins show nothing and report the
 		/// view finished.
 		/// </summary>
-		static void WireAds()
+		public static void WireAds()
 		{
 			var manager = AdvertisementManager.instance;
 			var list = (List<Advertisement>)Get(manager, "ad_list_");
@@ -247,6 +250,13 @@ namespace Start
 			Set(ad_colony, "aos_data_", colony_data);
 			Set(ad_colony, "ios_data_", colony_data);
 			Set(manager, "ad_list_", new List<Advertisement> { unity_ads, ad_colony });
+
+			// Inited already (ServerConnect does it) with no network: again, with them.
+			if (manager.isInited)
+			{
+				manager.UnInit();
+				manager.Init();
+			}
 		}
 
 		// ---- structure helpers of this scene ----
@@ -266,20 +276,6 @@ namespace Start
 			var items = new List<T>();
 			for (int i = 0; i < count; ++i)
 				items.Add(Child<T>(owner.gameObject, typeof(T).Name + "_" + i));
-			Set(owner, field_name, items);
-			return items;
-		}
-
-		/// <summary>One child a value, each with its identity enum field set to that value.</summary>
-		static List<T> PerValue<T>(Component owner, string field_name, string enum_field, params object[] values) where T : Component
-		{
-			var items = new List<T>();
-			foreach (object value in values)
-			{
-				T item = Child<T>(owner.gameObject, typeof(T).Name + "_" + value);
-				Set(item, enum_field, value);
-				items.Add(item);
-			}
 			Set(owner, field_name, items);
 			return items;
 		}

@@ -22,7 +22,8 @@ namespace Start
 			SceneRegistry.Register("ServerConnect", BuildServerConnect);
 			SceneRegistry.Register("Lobby", BuildLobby);
 			SceneRegistry.Register("OutGame", OutGameScene.Build);
-			Placeholder("InGame");
+			SceneRegistry.Register("InGame", () => { InGameScene.Build(); InGameResults.Build(); });
+			InGameScene.RegisterMaps();
 		}
 
 		/// <summary>A scene that a later issue builds: opening it says so, and the start stays there.</summary>
@@ -58,6 +59,8 @@ namespace Start
 		// ---- ServerConnect: login against the server, then "touch to start" ----
 		public static void BuildServerConnect()
 		{
+			// The store's products of the IAPAgent prefab, before its first Init (start/OutGameMenus.cs).
+			OutGameMenus.WireProducts();
 			var root = new GameObject("ServerConnect");
 			root.AddComponent<ServerConnect.ServerConnectManager>();
 			var fsm = root.AddComponent<ServerConnect.FSM.ServerConnectFSM>();

@@ -208,11 +208,11 @@ public class NetTests
 		var manager = NewManager();
 		int user_id = LoginGuest(manager, string.Empty);
 
-		CouponRewardAck first = Wait<CouponRewardAck>(manager, cb => manager.SendCouponRewardReq(user_id, "WELCOME", cb));
+		CouponRewardAck first = Wait<CouponRewardAck>(manager, cb => manager.SendCouponRewardReq(user_id, "WELC-OME0-0000-0001", cb));
 		Assert.Equal(ServerErrorType.None, first.errorType);
 		Assert.NotEmpty(first.rewardList);
 
-		CouponRewardAck again = Wait<CouponRewardAck>(manager, cb => manager.SendCouponRewardReq(user_id, "WELCOME", cb));
+		CouponRewardAck again = Wait<CouponRewardAck>(manager, cb => manager.SendCouponRewardReq(user_id, "WELC-OME0-0000-0001", cb));
 		Assert.Equal(ServerErrorType.FailedUsedCouponID, again.errorType);
 		Assert.Empty(again.rewardList);
 	}

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Threading;
 using Common;
 using Common.UI;
 using Start;
@@ -16,43 +13,18 @@ using Xunit;
 [Collection("Engine")]
 public class StartTests : IDisposable
 {
-	private readonly IWebProxy old_proxy_ = WebRequest.DefaultWebProxy;
 	private readonly Commands commands_ = new Commands(TextWriter.Null);
-	private GameServerProcess server_;
+	private TestServer server_;
 
 	public StartTests()
 	{
-		EngineLoop.Reset();
-		Host.SetUpProcess();
-		PlayerPrefs.DeleteAll();
-		Scenes.RegisterAll();
+		TestWorld.FreshProcess();
 	}
 
 	public void Dispose()
 	{
 		EngineLoop.Reset();
 		server_?.Dispose();
-		WebRequest.DefaultWebProxy = old_proxy_;
-	}
-
-	private static string MainScene
-	{
-		get { return SceneManager.sceneCount > 0 ? SceneManager.GetSceneAt(0).name : null; }
-	}
-
-	/// <summary>Frames go by (time advancing by the fixed step) until the condition holds; replies from
-	/// the server arrive in real time meanwhile.</summary>
-	private static bool RunUntil(Func<bool> condition, double real_seconds = 20)
-	{
-		var clock = Stopwatch.StartNew();
-		while (false == condition())
-		{
-			if (clock.Elapsed.TotalSeconds > real_seconds)
-				return false;
-			EngineLoop.Frame();
-			Thread.Sleep(2);
-		}
-		return true;
 	}
 
 	private static ServerConnect.UI.ServerConnectPageUI Page
@@ -75,7 +47,7 @@ public class StartTests : IDisposable
 	private static List<string> WaitForLogin(int previous_user)
 	{
 		var messages = new List<string>();
-		Assert.True(RunUntil(() =>
+		Assert.True(TestWorld.RunUntil(() =>
 		{
 			if (SceneManager.sceneCount < 2 || Utility.MonoSingleton<AccountInfoManager>.IsInvalid)
 				return false;
@@ -91,8 +63,7 @@ public class StartTests : IDisposable
 	/// code starts on entry finish.</summary>
 	private List<string> OpenServerConnectAndLogIn()
 	{
-		server_ = GameServerProcess.Launch();
-		Host.PointClientAt(server_.url);
+		server_ = new TestServer();
 
 		SceneManager.LoadScene("ServerConnect", LoadSceneMode.Single);
 		return WaitForLogin(0);
@@ -115,7 +86,7 @@ public class StartTests : IDisposable
 
 		EngineLoop.RunSeconds(1.0f);
 		Assert.True(server_connect_opened);
-		Assert.Equal("ServerConnect", MainScene);
+		Assert.Equal("ServerConnect", TestWorld.MainScene);
 	}
 
 	[Fact]
@@ -158,7 +129,7 @@ public class StartTests : IDisposable
 		commands_.Run("click ServerConnectPageUI OnTouchScreenClick");
 		EngineLoop.Frame();
 
-		Assert.Equal("InGame", MainScene);
+		Assert.Equal("InGame", TestWorld.MainScene);
 		Assert.Equal(DungeonType.Tutorial, DungeonInfoManager.instance.selectedDungeonType);
 	}
 
@@ -172,24 +143,24 @@ public class StartTests : IDisposable
 		commands_.Run("click ServerConnectPageUI OnTouchScreenClick");
 		EngineLoop.Frame();
 
-		Assert.Equal("OutGame", MainScene);
+		Assert.Equal("OutGame", TestWorld.MainScene);
 	}
 
 	[Fact]
 	public void ServerStoppedMidRun_EndsInTheMessageBoxAndBackToCI()
 	{
 		OpenServerConnectAndLogIn();
-		server_.Stop();
+		server_.process.Stop();
 
 		// The agent checks the server every two minutes.
 		EngineLoop.RunSeconds(118f);
-		Assert.True(RunUntil(() => MessageBoxUI.instance.IsShow, 30));
+		Assert.True(TestWorld.RunUntil(() => MessageBoxUI.instance.IsShow, 30));
 		Assert.Contains(StringTable.Get("KEY_SERVER_ERROR_FailedCommunication"), commands_.Show());
-		Assert.Equal("ServerConnect", MainScene);
+		Assert.Equal("ServerConnect", TestWorld.MainScene);
 
 		commands_.Run("click MessageBoxUI OnOKClick");
 		EngineLoop.Frame();
 
-		Assert.Equal("CI", MainScene);
+		Assert.Equal("CI", TestWorld.MainScene);
 	}
 }

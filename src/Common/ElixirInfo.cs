@@ -354,10 +354,12 @@ namespace Common
         /// <summary><see cref="ElixirInfoManager.LevelUpElixir(int)"/></summary>
         public bool LevelUpElixir(int uid)
         {
-            if (!IsElixirLevelUpable(uid))
+            // The price is paid by the caller before this runs: only the level and the materials
+            // are checked here (IsElixirLevelUpable would ask for the price a second time).
+            var info = GetElixirInfoImplByUID(uid);
+            if (info == null || info.isMaxLevel || !IsConsumableLevelUpMaterial(uid))
                 return false;
 
-            var info = GetElixirInfoImplByUID(uid);
             var level_table_data = info.levelTableData;
             // The level table data is captured before LevelUp, so the materials consumed are those
             // of the level being left.

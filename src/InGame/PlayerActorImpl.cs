@@ -112,7 +112,7 @@ namespace InGame
             EquipmentItemEquipSlot itemEquipSlot = avatarInfo.itemEquipSlot;
             // Only slot 0 of each equipment type gets a visual part, while CreateProperty walks
             // every slot.
-            for (int partsTypeIndex = (int)EquipmentItemType.Weapon; partsTypeIndex < (int)EquipmentItemType.Max; ++partsTypeIndex)
+            for (int partsTypeIndex = (int)EquipmentItemType.Sub; partsTypeIndex < (int)EquipmentItemType.Invalid; ++partsTypeIndex)
             {
                 playerActorObject.EquipItem(itemEquipSlot.GetEquipmentItemInfo((EquipmentItemType)partsTypeIndex, 0));
             }
@@ -124,7 +124,7 @@ namespace InGame
         public void CreateProperty()
         {
             EquipmentItemEquipSlot itemEquipSlot = avatarInfo.itemEquipSlot;
-            for (int eIndex = (int)EquipmentItemType.Weapon; eIndex < (int)EquipmentItemType.Max; ++eIndex)
+            for (int eIndex = (int)EquipmentItemType.Sub; eIndex < (int)EquipmentItemType.Invalid; ++eIndex)
             {
                 // idからインスタンスを生成してListに格納する
                 EquipmentItemType equipItemType = (EquipmentItemType)eIndex;

@@ -79,7 +79,7 @@ namespace Net
             if (is_done_) return;
 
             bool failed = false;
-            foreach (var item in request_list_) {
+            foreach (var item in request_list_.ToArray()) {
                 // A handled attempt is disposed, so isDispose keeps it from being handled again on
                 // later frames.
                 if (item.isDone && !item.isDispose) {

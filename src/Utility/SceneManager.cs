@@ -13,6 +13,7 @@ namespace Utility
 		public delegate void OnChangedSubScene(string scene_name);
 
 		private OnChangedSubScene on_changed_sub_scene_ = null;
+		private string sub_scene_name_ = string.Empty;
 
 		/// <summary>
 		/// Called with the sub scene's name once ChangeSubScene has loaded it. Set it before
@@ -58,6 +59,14 @@ namespace Utility
 
 		private IEnumerator DoChangeSubScene(string scene_name)
 		{
+			// The sub scene loaded before (e.g. the last stage's map) goes; the main scene stays.
+			Scene prev_scene = UnityEngine.SceneManagement.SceneManager.GetSceneByName(sub_scene_name_);
+			if (prev_scene.IsValid() && prev_scene.isLoaded)
+			{
+				UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(prev_scene);
+			}
+			sub_scene_name_ = scene_name;
+
 			AsyncOperation operation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene_name, LoadSceneMode.Additive);
 
 			while (false == operation.isDone)

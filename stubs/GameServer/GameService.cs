@@ -431,8 +431,10 @@ namespace GameServer
 				return ServerErrorType.FailedSaveInvalidUserID;
 
 			account.userData = Text(req, PacketKey.USER_DATA);
+			// The save when the app goes to the background ends the live session; its key stays
+			// issued, so the resume can resurrect it.
 			if (Bool(req, PacketKey.REMOVE_SESSION_KEY))
-				RemoveSession(user_id);
+				sessions_.Remove(user_id);
 
 			return ServerErrorType.None;
 		}
@@ -523,17 +525,18 @@ namespace GameServer
 
 		/// <summary>
 		/// The server's own coupons. Item ids are those of the game's item table (Resources/Table/
-		/// other_item.xml: 5001 coin, 5002 red cash, 5003 blue cash).
+		/// other_item.xml: 5001 coin, 5002 red cash, 5003 blue cash). Ids have the client's form,
+		/// XXXX-XXXX-XXXX-XXXX, to which the options screen turns what is typed.
 		/// </summary>
 		private void AddCoupons()
 		{
 			DateTime always_start = DateTime.MinValue;
 			DateTime always_end = DateTime.MaxValue;
-			coupons_["WELCOME"] = new Coupon { usable = true, start = always_start, end = always_end, promotion = null, rewards = new[] { new KeyValuePair<int, long>(5001, 1000) } };
-			coupons_["LAUNCH-RED"] = new Coupon { usable = true, start = always_start, end = always_end, promotion = "launch", rewards = new[] { new KeyValuePair<int, long>(5002, 10) } };
-			coupons_["LAUNCH-BLUE"] = new Coupon { usable = true, start = always_start, end = always_end, promotion = "launch", rewards = new[] { new KeyValuePair<int, long>(5003, 10) } };
-			coupons_["SPRING2020"] = new Coupon { usable = true, start = new DateTime(2020, 3, 1, 0, 0, 0, DateTimeKind.Utc), end = new DateTime(2020, 6, 1, 0, 0, 0, DateTimeKind.Utc), promotion = null, rewards = new[] { new KeyValuePair<int, long>(5001, 500) } };
-			coupons_["RECALLED"] = new Coupon { usable = false, start = always_start, end = always_end, promotion = null, rewards = new[] { new KeyValuePair<int, long>(5001, 99999) } };
+			coupons_["WELC-OME0-0000-0001"] = new Coupon { usable = true, start = always_start, end = always_end, promotion = null, rewards = new[] { new KeyValuePair<int, long>(5001, 1000) } };
+			coupons_["LAUN-CHRE-D000-0001"] = new Coupon { usable = true, start = always_start, end = always_end, promotion = "launch", rewards = new[] { new KeyValuePair<int, long>(5002, 10) } };
+			coupons_["LAUN-CHBL-UE00-0001"] = new Coupon { usable = true, start = always_start, end = always_end, promotion = "launch", rewards = new[] { new KeyValuePair<int, long>(5003, 10) } };
+			coupons_["SPRI-NG20-2000-0001"] = new Coupon { usable = true, start = new DateTime(2020, 3, 1, 0, 0, 0, DateTimeKind.Utc), end = new DateTime(2020, 6, 1, 0, 0, 0, DateTimeKind.Utc), promotion = null, rewards = new[] { new KeyValuePair<int, long>(5001, 500) } };
+			coupons_["RECA-LLED-0000-0001"] = new Coupon { usable = false, start = always_start, end = always_end, promotion = null, rewards = new[] { new KeyValuePair<int, long>(5001, 99999) } };
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for NGUI: UIScrollView, which scrolls its content by moving itself against its panel's clip offset.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement { Horizontal, Vertical, Unrestricted, Custom }

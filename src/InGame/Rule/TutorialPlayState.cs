@@ -142,9 +142,8 @@ namespace InGame.Rule
                 AccountInfo<QuestInfoManager>.instance.AchieveQuest(QuestType.KillMonster, monster_actor.monsterID, 1);
                 AccountInfo<QuestInfoManager>.instance.AchieveQuest(QuestType.KillLevelMonster, actor.level, 1);
 
-                // The finish point is shown while monsters are still live, checked after every
-                // monster death.
-                if (ActorManager.instance.HasLiveActorByType(ActorType.Monster))
+                // The finish point is shown once the last monster has died.
+                if (!ActorManager.instance.HasLiveActorByType(ActorType.Monster))
                 {
                     ShowFinishPoint();
                 }

@@ -1,0 +1,242 @@
+using System;
+using System.Linq;
+using Common;
+using Common.UI;
+using InGame;
+using Start;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using SceneManager = UnityEngine.SceneManagement.SceneManager;
+using Utility;
+using Xunit;
+
+/// <summary>
+/// One dungeon stage, opened from the start's scene registry as the lobby's "play" does it
+/// (LobbyState.OnPlayGame): normal dungeon, its first stage, then the InGame scene.
+/// </summary>
+public class InGameStage : IDisposable
+{
+	public InGameStage()
+	{
+		Scenes.log = System.IO.TextWriter.Null;
+		FillBlanks.log = System.IO.TextWriter.Null;
+		TestWorld.FreshProcess();
+
+		MonoSingleton<GameTableManager>.instance.Init();
+		MonoSingleton<AccountInfoManager>.instance.Init();
+		MonoSingleton<AccountInfoManager>.instance.DefaultSetting();
+		MonoSingleton<AccountInfoManager>.instance.isTutorialable = false;
+
+		var dungeons = AccountInfo<DungeonInfoManager>.instance;
+		Assert.True(dungeons.SelectDungeonType(DungeonType.Normal));
+		Assert.True(dungeons.normalDungeonInfoGroup.SelectDungeonByID(101));
+		Assert.True(dungeons.GetSelectedDungeonInfoBySelectedType().SelectStageByID(1001));
+		stage = dungeons.GetSelectedDungeonInfoBySelectedType().selectedStageInfo;
+
+		SceneManager.LoadScene("InGame", LoadSceneMode.Single);
+		Assert.True(TestWorld.RunFramesUntil(() => Common.UI.PageUIManager<InGame.UI.PageUIType, InGame.UI.PageUI>.instance.currPageUI is InGame.UI.GamePageUI, 300));
+		EngineLoop.RunFrames(30);
+	}
+
+	public StageInfo stage { get; private set; }
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+		Scenes.log = Console.Out;
+		FillBlanks.log = Console.Error;
+	}
+}
+
+[Collection("Engine")]
+public class InGameSceneTests : IClassFixture<InGameStage>
+{
+	private readonly InGameStage stage_;
+
+	public InGameSceneTests(InGameStage stage)
+	{
+		stage_ = stage;
+	}
+
+	[Fact]
+	public void StageLoadsAndActorsSpawnAtTheirPoints()
+	{
+		Assert.True(SceneManager.GetSceneByName(stage_.stage.stageData.sceneName).isLoaded);
+
+		PlayerActor player = ActorManager.instance.focusActor;
+		Assert.NotNull(player);
+		Assert.Equal(stage_.stage.startPlayerSpawnGroupID, ((ActorImpl)player).spawnGroupID);
+		Assert.Equal((int)ActorSpawnPointIndex.Player, ((ActorImpl)player).spawnIndex);
+		double max_hp = player.avatarInfo.GetAbilityValue(AbilityType.MaxHp) * player.avatarInfo.GetAbilityValue(AbilityType.MaxHpRate);
+		Assert.Equal(Mathf.RoundToInt((float)max_hp), player.ability.maxHp);
+
+		// Each monster at its own point of its zone's group.
+		for (int i = 0; i < ActorManager.instance.GetCountOfActorByType(ActorType.Monster); ++i)
+		{
+			var monster = (ActorImpl)ActorManager.instance.GetActorByTypeAndIndex(ActorType.Monster, i);
+			Assert.False(MapSpawnManager.instance.IsInvalid(ActorType.Monster, monster.spawnGroupID, monster.spawnIndex));
+		}
+		int expected = stage_.stage.GetMonsterDataList().Sum(zone => zone.Item2.Count);
+		Assert.Equal(expected, ActorManager.instance.GetCountOfActorByType(ActorType.Monster));
+	}
+
+	[Fact]
+	public void GamePageShowsAndPauseMenuGoesBackToTheGame()
+	{
+		var commands = new Commands(System.IO.TextWriter.Null);
+		string screen = commands.Show();
+		PlayerActor player = ActorManager.instance.focusActor;
+		Assert.Contains("page: GamePageUI", screen);
+		Assert.Contains(string.Format("hp_label: {0:#,##0}/{0:#,##0}", player.ability.maxHp), screen);
+
+		commands.Run("click GamePageUI OnPauseClick");
+		Assert.True(PauseUI.instance.IsShow);
+		Assert.Equal(0.0f, Time.timeScale);
+
+		commands.Run("click PauseUI OnTryGameClick");
+		Assert.False(PauseUI.instance.IsShow);
+		Assert.Equal(1.0f, Time.timeScale);
+	}
+}
+
+/// <summary>The pause menu's way out: the inventory button leaves the stage for the lobby's inventory page.</summary>
+[Collection("Engine")]
+public class InGamePauseExitTests : IClassFixture<InGameStage>
+{
+	public InGamePauseExitTests(InGameStage stage)
+	{
+	}
+
+	[Fact]
+	public void PauseMenuInventoryLeavesForTheOutGameInventory()
+	{
+		// The lobby itself is another area's: here only its opening is seen.
+		bool lobby_opened = false;
+		SceneRegistry.Register("OutGame", () => lobby_opened = true);
+
+		var commands = new Commands(System.IO.TextWriter.Null);
+		commands.Run("click GamePageUI OnPauseClick");
+		commands.Run("click PauseUI OnInventoryClick");
+
+		Assert.Equal(OutGamePageType.Inventory, MonoSingleton<OutGamePageNavigator>.instance.pageType);
+		Assert.Equal(1.0f, Time.timeScale);
+		Assert.True(TestWorld.RunFramesUntil(() => lobby_opened, 60));
+		Assert.Equal("OutGame", SceneManager.GetSceneAt(0).name);
+	}
+}
+
+/// <summary>Issue 13: the controller graphs, the player's skill input and the fight.</summary>
+[Collection("Engine")]
+public class InGameCombatTests : IClassFixture<InGameStage>
+{
+	public InGameCombatTests(InGameStage stage)
+	{
+	}
+
+	private static PlayMakerFSM ActorFsm(Actor actor)
+	{
+		return (PlayMakerFSM)Structure.Get(actor.actorObject, "fsm_");
+	}
+
+	[Fact]
+	public void MonstersFindApproachAndAttackThePlayer()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		Actor attacker = null;
+		AttackManager.instance.onHitAttack += (attack, hit, type, damage) => { if (hit == player && null == attacker) attacker = attack.owner; };
+
+		Assert.True(TestWorld.RunFramesUntil(() => null != attacker, 300));
+		Assert.Equal(ActorType.Monster, attacker.actorType);
+		Assert.Same(player, attacker.targetActor);
+		Assert.True(Vector3.Distance(attacker.position, player.position) <= attacker.ability.attackRange);
+		Assert.True(((ActorImpl)attacker).spawnGroupID >= (int)ActorSpawnGroupID.Monster1);
+		var point = MapSpawnManager.instance.GetSpawnPointByIndex(ActorType.Monster, ((ActorImpl)attacker).spawnGroupID, ((ActorImpl)attacker).spawnIndex);
+		Assert.True(Vector3.Distance(point.position, attacker.position) > 0.5f);
+	}
+
+	/// <summary>The combo slot during the player's attack: each press chains the next combo skill.</summary>
+	[Fact]
+	public void ComboSlotChainsTheComboSkills()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		var commands = new Commands(System.IO.TextWriter.Null);
+		var slot = (SkillSlot)Structure.Get(Commands.Find("Game_SkillSlotUI"), "skill_slot_");
+
+		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack1"), 300));
+		Assert.IsAssignableFrom<ComboAttack1Skill>(slot.activedSkill);
+		commands.Run("click Game_SkillSlotUI OnClick");
+		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack2"), 3));
+
+		Assert.True(TestWorld.RunFramesUntil(() => slot.activedSkill is ComboAttack2Skill, 3));
+		commands.Run("click Game_SkillSlotUI OnClick");
+		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack3"), 3));
+	}
+}
+
+/// <summary>
+/// Issue 13: the fight to its end. The actors' HP, MP and power are their table values times the
+/// *Rate abilities, whose base 1 the avatar and monster tables must give.
+/// </summary>
+[Collection("Engine")]
+public class InGameStageClearTests : IClassFixture<InGameStage>
+{
+
+	public InGameStageClearTests(InGameStage stage)
+	{
+	}
+
+	[Fact]
+	public void KilledMonsterGivesItsExpAndItsRewardsArePickedUp()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		double exp = player.avatarInfo.absoluteExp;
+		int picked = 0;
+		MonsterRewardManager.instance.onSuccessGainItem += reward => ++picked;
+
+		Assert.True(TestWorld.RunFramesUntil(() => 0 < ActorManager.instance.GetCountOfUnlivedActor(), 600));
+		Assert.True(player.avatarInfo.absoluteExp > exp);
+		Assert.True(TestWorld.RunFramesUntil(() => 0 < picked, 60));
+	}
+
+	[Fact]
+	public void AfterTheLastMonsterThePlayerReachesTheFinishAndClears()
+	{
+		bool touched = false;
+		ActorManager.instance.onTriggerEvent += (actor, collider) => touched |= actor == ActorManager.instance.focusActor && collider.CompareTag("Finish");
+		var popups = Common.UI.PopupUIManager<InGame.UI.PopupUIType, InGame.UI.PopupUI>.Instance;
+
+		Assert.True(TestWorld.RunFramesUntil(() => 0 < popups.GetCountOfOpenedPopupUI(), 3000));
+		Assert.IsType<InGame.UI.StageClearRewardPopupUI>(popups.GetOpenedPopupUIByIndex(0));
+		Assert.True(touched);
+		Assert.False(ActorManager.instance.HasLiveActorByType(ActorType.Monster));
+		Assert.True(InGameRule.instance.isClear);
+	}
+}
+
+/// <summary>Issue 13: the potion buttons, during the fight.</summary>
+[Collection("Engine")]
+public class InGamePotionTests : IClassFixture<InGameStage>
+{
+	public InGamePotionTests(InGameStage stage)
+	{
+	}
+
+	/// <summary>The HP potion button: one potion used (its count), then the cool time blocks the next press.</summary>
+	[Fact]
+	public void HpPotionIsConsumedThenCoolsDown()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		AccountInfo<ItemInfoManager>.instance.CreateItemInfo(3001, 3);
+		var potion = PotionSystem.instance.GetPotionByConsumableType(ConsumableItemType.HpPotion);
+		var commands = new Commands(System.IO.TextWriter.Null);
+
+		Assert.True(TestWorld.RunFramesUntil(() => player.ability.hp < player.ability.maxHp, 600));
+		int count = potion.count;
+		commands.Run("click Game_PotionItemUI OnClick");
+		Assert.Equal(count - 1, potion.count);
+		Assert.True(potion.isCoolTime);
+
+		commands.Run("click Game_PotionItemUI OnClick");
+		Assert.Equal(count - 1, potion.count);
+	}
+}
