@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Threading;
 using Common;
 using Common.UI;
 using InGame;
@@ -18,9 +15,8 @@ using Xunit;
 /// </summary>
 public abstract class LoggedInSession : IDisposable
 {
-	private readonly IWebProxy old_proxy_ = WebRequest.DefaultWebProxy;
 	protected readonly Commands commands = new Commands(TextWriter.Null);
-	protected GameServerProcess server;
+	private readonly TestServer server_;
 
 	protected LoggedInSession()
 	{
@@ -28,15 +24,11 @@ public abstract class LoggedInSession : IDisposable
 		// engine's lists (it would get no OnApplicationPause): it goes, and the login makes a new one.
 		if (false == Utility.MonoSingleton<NetworkAgent>.IsInvalid)
 			UnityEngine.Object.DestroyImmediate(NetworkAgent.instance.gameObject);
-		EngineLoop.Reset();
-		Host.SetUpProcess();
-		PlayerPrefs.DeleteAll();
 		Scenes.log = TextWriter.Null;
 		FillBlanks.log = TextWriter.Null;
-		Scenes.RegisterAll();
+		TestWorld.FreshProcess();
 
-		server = GameServerProcess.Launch();
-		Host.PointClientAt(server.url);
+		server_ = new TestServer();
 		LogIn();
 	}
 
@@ -44,36 +36,14 @@ public abstract class LoggedInSession : IDisposable
 	protected void LogIn()
 	{
 		SceneManager.LoadScene("ServerConnect", LoadSceneMode.Single);
-		Assert.True(RunUntil(() => SceneManager.sceneCount > 1 && false == Utility.MonoSingleton<AccountInfoManager>.IsInvalid
-			&& AccountInfoManager.instance.userID > 0 && NetworkAgent.instance.isConnected
-			&& ((GameObject)Structure.Get(Commands.Find("ServerConnectPageUI"), "touch_obj_")).activeSelf), "login");
+		Assert.True(TestWorld.RunUntil(TestWorld.LoggedIn), "login");
 	}
 
 	public virtual void Dispose()
 	{
 		EngineLoop.Reset();
 		Net.ServerDateTime.dateTime = DateTime.UtcNow;
-		server.Dispose();
-		WebRequest.DefaultWebProxy = old_proxy_;
-	}
-
-	protected static string MainScene
-	{
-		get { return SceneManager.sceneCount > 0 ? SceneManager.GetSceneAt(0).name : null; }
-	}
-
-	/// <summary>Frames go by until the condition holds; the server's replies arrive in real time.</summary>
-	protected static bool RunUntil(Func<bool> condition, double real_seconds = 20)
-	{
-		var clock = Stopwatch.StartNew();
-		while (false == condition())
-		{
-			if (clock.Elapsed.TotalSeconds > real_seconds)
-				return false;
-			EngineLoop.Frame();
-			Thread.Sleep(2);
-		}
-		return true;
+		server_.Dispose();
 	}
 
 	/// <summary>Every request the client sent has had its answer.</summary>
@@ -91,17 +61,17 @@ public class SessionUpkeepTests : LoggedInSession
 	public void ResumeUnderTenMinutes_ResurrectsTheSessionThatTheServerCheckThenKeeps()
 	{
 		Application.Pause(true);
-		Assert.True(RunUntil(NoRequestPending), "the save on pause");
+		Assert.True(TestWorld.RunUntil(NoRequestPending), "the save on pause");
 
 		Application.Pause(false);
 		Assert.True(NetworkAgent.instance.waitTimeSync);
 		Assert.True(WaitRequestUI.Instance.IsShow);
-		Assert.True(RunUntil(() => false == NetworkAgent.instance.waitTimeSync), "the resurrect reply");
+		Assert.True(TestWorld.RunUntil(() => false == NetworkAgent.instance.waitTimeSync), "the resurrect reply");
 		Assert.False(WaitRequestUI.Instance.IsShow);
 
 		// The check two minutes on finds the session alive.
 		EngineLoop.RunSeconds(121f);
-		Assert.True(RunUntil(NoRequestPending), "the server check");
+		Assert.True(TestWorld.RunUntil(NoRequestPending), "the server check");
 		Assert.False(MessageBoxUI.instance.IsShow, commands.Show());
 		Assert.True(NetworkAgent.instance.isConnected);
 	}
@@ -110,7 +80,7 @@ public class SessionUpkeepTests : LoggedInSession
 	public void ResumeAfterTenMinutes_SaysTheSessionExpiredAndGoesBackToCI()
 	{
 		Application.Pause(true);
-		Assert.True(RunUntil(NoRequestPending), "the save on pause");
+		Assert.True(TestWorld.RunUntil(NoRequestPending), "the save on pause");
 
 		// Eleven minutes in the background.
 		Net.ServerDateTime.dateTime = DateTime.UtcNow.AddMinutes(11);
@@ -120,7 +90,7 @@ public class SessionUpkeepTests : LoggedInSession
 		Assert.Contains(StringTable.Get("KEY_SERVER_ERROR_FailedExpireSessionKey"), commands.Show());
 		commands.Run("click MessageBoxUI OnOKClick");
 		EngineLoop.Frame();
-		Assert.Equal("CI", MainScene);
+		Assert.Equal("CI", TestWorld.MainScene);
 	}
 
 	[Fact]
@@ -130,7 +100,7 @@ public class SessionUpkeepTests : LoggedInSession
 		int user_id = AccountInfoManager.instance.userID;
 
 		Application.Quit();
-		Assert.True(RunUntil(NoRequestPending), "the save on quit");
+		Assert.True(TestWorld.RunUntil(NoRequestPending), "the save on quit");
 
 		// The next start of the app: only the login ids are on the device.
 		PlayerPrefs.DeleteKey(string.Format("save_data_{0}", user_id));
@@ -196,31 +166,18 @@ public static class InGameRun
 		get { return (InGame.UI.PopupUIManager)Common.UI.PopupUIManager<InGame.UI.PopupUIType, InGame.UI.PopupUI>.Instance; }
 	}
 
-	public static string MainScene
+	/// <summary>Frames go by until the condition holds, at most 600 (no real time passes).</summary>
+	public static bool RunUntil(Func<bool> condition)
 	{
-		get { return SceneManager.sceneCount > 0 ? SceneManager.GetSceneAt(0).name : null; }
-	}
-
-	public static bool RunUntil(Func<bool> condition, int frames = 600)
-	{
-		for (int i = 0; i < frames; ++i)
-		{
-			if (condition())
-				return true;
-			EngineLoop.Frame();
-		}
-		return condition();
+		return TestWorld.RunFramesUntil(condition, 600);
 	}
 
 	/// <summary>A new account past the tutorial, on the device only (no server).</summary>
 	public static void NewAccount()
 	{
-		EngineLoop.Reset();
-		Host.SetUpProcess();
-		PlayerPrefs.DeleteAll();
 		Scenes.log = TextWriter.Null;
 		FillBlanks.log = TextWriter.Null;
-		Scenes.RegisterAll();
+		TestWorld.FreshProcess();
 
 		Utility.MonoSingleton<GameTableManager>.instance.Init();
 		Utility.MonoSingleton<AccountInfoManager>.instance.Init();
@@ -323,7 +280,7 @@ public class StageClearResultTests : IDisposable
 	public void ItsInventoryButtonLeavesForTheOutGameInventory()
 	{
 		commands_.Run("click StageClearRewardPopupUI OnInventoryClick");
-		Assert.True(InGameRun.RunUntil(() => "OutGame" == InGameRun.MainScene), "OutGame");
+		Assert.True(InGameRun.RunUntil(() => "OutGame" == TestWorld.MainScene), "OutGame");
 
 		Assert.Equal(OutGamePageType.Inventory, Utility.MonoSingleton<OutGamePageNavigator>.instance.pageType);
 		Assert.Equal(1002, AccountInfo<DungeonInfoManager>.instance.normalDungeonInfoGroup.selectedDungeonInfo.selectedStageInfo.stageID);
@@ -363,7 +320,7 @@ public class DungeonClearResultTests : IDisposable
 		Assert.Contains(StringTable.Format("KEY_NORMALDUNGEONCLEAR_5", 10), commands_.Show());
 
 		commands_.Run("click NormalDungeonClearPopupUI OnDungeonSelectClick");
-		Assert.True(InGameRun.RunUntil(() => "OutGame" == InGameRun.MainScene), "OutGame");
+		Assert.True(InGameRun.RunUntil(() => "OutGame" == TestWorld.MainScene), "OutGame");
 		Assert.Equal(OutGamePageType.Dungeon, Utility.MonoSingleton<OutGamePageNavigator>.instance.pageType);
 		Assert.Equal("Normal", Utility.MonoSingleton<OutGamePageNavigator>.instance.subType);
 		Assert.Equal(102, normal.selectedDungeonInfo.dungeonID);
@@ -493,7 +450,7 @@ public class TutorialResultTests : LoggedInSession
 		Assert.False(AccountInfoManager.instance.isTutorialable);
 
 		commands.Run("click Tutorial_GuideUI OnSkipGuideSeqClick");
-		Assert.True(InGameRun.RunUntil(() => "OutGame" == InGameRun.MainScene), "OutGame");
+		Assert.True(InGameRun.RunUntil(() => "OutGame" == TestWorld.MainScene), "OutGame");
 	}
 }
 
