@@ -26,6 +26,7 @@ public class InGameStage : IDisposable
 		MonoSingleton<AccountInfoManager>.instance.Init();
 		MonoSingleton<AccountInfoManager>.instance.DefaultSetting();
 		MonoSingleton<AccountInfoManager>.instance.isTutorialable = false;
+		Prepare();
 
 		var dungeons = AccountInfo<DungeonInfoManager>.instance;
 		Assert.True(dungeons.SelectDungeonType(DungeonType.Normal));
@@ -39,6 +40,11 @@ public class InGameStage : IDisposable
 	}
 
 	public StageInfo stage { get; private set; }
+
+	/// <summary>What the account holds before the stage opens (the lobby's part).</summary>
+	protected virtual void Prepare()
+	{
+	}
 
 	public void Dispose()
 	{
@@ -238,5 +244,138 @@ public class InGamePotionTests : IClassFixture<InGameStage>
 
 		commands.Run("click Game_PotionItemUI OnClick");
 		Assert.Equal(count - 1, potion.count);
+	}
+}
+
+/// <summary>The stage with the Defence skill (slot 4, MP cost 10 at level 1) learned in the lobby.</summary>
+public class InGameDefenceStage : InGameStage
+{
+	protected override void Prepare()
+	{
+		Assert.True(AccountInfo<SkillInfoManager>.instance.LevelUpSkillBySkillID(3));
+	}
+}
+
+/// <summary>Issue 13: the skills of slots 2–4: MP cost, cooldown and their looks on the skill button.</summary>
+[Collection("Engine")]
+public class InGameSkillTests : IClassFixture<InGameDefenceStage>
+{
+	public InGameSkillTests(InGameDefenceStage stage)
+	{
+	}
+
+	private static bool Shown(InGame.UI.Game_SkillItemUI item, string overlay)
+	{
+		return ((Utility.MonoObject)Structure.Get(item, overlay)).activeSelf;
+	}
+
+	/// <summary>The press spends the skill's MP and starts its cooldown, which the button shows and which refuses the next press.</summary>
+	[Fact]
+	public void SkillSpendsItsMpAndCoolsDown()
+	{
+		var player = (ActorImpl)ActorManager.instance.focusActor;
+		var commands = new Commands(System.IO.TextWriter.Null);
+		var slot_ui = (InGame.UI.Game_SkillSlotUI)Commands.Find("Game_SkillSlotUI#3");
+		var item = (InGame.UI.Game_SkillItemUI)Structure.Get(slot_ui, "skill_item_ui_");
+		Skill skill = slot_ui.skillSlot.activedSkill;
+		int executed = 0, spent = 0;
+		SkillSystem.instance.onExecuteSkill += s => ++executed;
+		player.onConsumeMp += (actor, mp) => spent += mp;
+
+		Assert.Equal(4, slot_ui.slotNumber);
+		Assert.IsAssignableFrom<DefenseSkill>(skill);
+		Assert.True(TestWorld.RunFramesUntil(() => skill.isConsumableMp && false == skill.isCoolTime, 600));
+		commands.Run("click Game_SkillSlotUI#3 OnClick");
+		Assert.Equal(1, executed);
+		Assert.True(TestWorld.RunFramesUntil(() => skill.isCoolTime, 3));
+		Assert.Equal(skill.skillLevelTableData.costMp, spent);
+
+		EngineLoop.RunFrames(1);
+		Assert.True(Shown(item, "cool_time_ui_"));
+		commands.Run("click Game_SkillSlotUI#3 OnClick");
+		Assert.Equal(1, executed);
+	}
+
+	/// <summary>With less MP than its cost the button shows the lack of MP and the press is refused.</summary>
+	[Fact]
+	public void SkillWithTooLittleMpShowsItAndIsNotExecuted()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		var commands = new Commands(System.IO.TextWriter.Null);
+		var slot_ui = (InGame.UI.Game_SkillSlotUI)Commands.Find("Game_SkillSlotUI#3");
+		var item = (InGame.UI.Game_SkillItemUI)Structure.Get(slot_ui, "skill_item_ui_");
+		Skill skill = slot_ui.skillSlot.activedSkill;
+		int executed = 0;
+		SkillSystem.instance.onExecuteSkill += s => ++executed;
+
+		Assert.True(TestWorld.RunFramesUntil(() => false == skill.isCoolTime, 600));
+		player.ConsumeMp(player.ability.mp);
+		EngineLoop.RunFrames(1);
+		Assert.True(Shown(item, "lack_mp_ui_"));
+		Assert.False(Shown(item, "cool_time_ui_"));
+
+		commands.Run("click Game_SkillSlotUI#3 OnClick");
+		Assert.Equal(0, executed);
+		Assert.False(skill.isCoolTime);
+	}
+}
+
+/// <summary>Issue 13: the MP potion, whose own rule refuses it while MP is full.</summary>
+[Collection("Engine")]
+public class InGameMpPotionTests : IClassFixture<InGameDefenceStage>
+{
+	public InGameMpPotionTests(InGameDefenceStage stage)
+	{
+	}
+
+	[Fact]
+	public void MpPotionIsRefusedAtFullMpAndRestoresSpentMp()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		AccountInfo<ItemInfoManager>.instance.CreateItemInfo(3002, 3);
+		var potion = PotionSystem.instance.GetPotionByConsumableType(ConsumableItemType.MpPotion);
+		var commands = new Commands(System.IO.TextWriter.Null);
+		int count = potion.count;
+
+		Assert.True(player.ability.isMaxMp);
+		commands.Run("click Game_PotionItemUI#1 OnClick");
+		Assert.Equal(count, potion.count);
+
+		commands.Run("click Game_SkillSlotUI#3 OnClick");
+		Assert.True(TestWorld.RunFramesUntil(() => false == player.ability.isMaxMp, 3));
+		int mp = player.ability.mp;
+		commands.Run("click Game_PotionItemUI#1 OnClick");
+		Assert.Equal(count - 1, potion.count);
+		Assert.True(potion.isCoolTime);
+		Assert.True(player.ability.mp > mp);
+	}
+}
+
+/// <summary>Issue 13: the player's target, and the target panel that follows it.</summary>
+[Collection("Engine")]
+public class InGameTargetingTests : IClassFixture<InGameStage>
+{
+	public InGameTargetingTests(InGameStage stage)
+	{
+	}
+
+	/// <summary>When its target dies the player drops it and takes another live monster; the panel follows.</summary>
+	[Fact]
+	public void PlayerRetargetsAnotherMonsterWhenItsTargetDies()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		var panel = (InGame.UI.Game_TargetActorInfoUI)Commands.Find("Game_TargetActorInfoUI");
+		Actor first = null;
+		bool dropped = false;
+		ActorManager.instance.onTargeting += (actor, target) => dropped |= actor == player && null != first && null == target;
+
+		Assert.True(TestWorld.RunFramesUntil(() => null != (first = player.targetActor), 300));
+		Assert.Equal(ActorType.Monster, first.actorType);
+		Assert.True(TestWorld.RunFramesUntil(() => dropped && null != player.targetActor, 1200));
+		Assert.NotSame(first, player.targetActor);
+		Assert.False(ActorManager.instance.IsLiveActorByUniqueID(first.uniqueID));
+		Assert.True(ActorManager.instance.IsLiveActorByUniqueID(player.targetActor.uniqueID));
+		Assert.True(panel.activeSelf);
+		Assert.Same(player.targetActor, Structure.Get(panel, "target_actor_"));
 	}
 }

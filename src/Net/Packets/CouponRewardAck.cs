@@ -1,25 +1,6 @@
-using System.Collections.Generic;
-using LitJson;
-using Common;
-
 namespace Net.Packets
 {
-	public class CouponRewardAck : Ack
+	public class CouponRewardAck : RewardListAck
 	{
-		public List<RewardData> rewardList { get; set; }
-
-		public CouponRewardAck()
-		{
-			rewardList = new List<RewardData>();
-		}
-
-		public override void LoadFromJsonData(JsonData jdata)
-		{
-			base.LoadFromJsonData(jdata);
-			rewardList.Clear();
-			JsonData list = jdata[PacketKey.REWARD_LIST];
-			for (int i = 0; i < list.Count; ++i)
-				rewardList.Add(new RewardData(ToInt(list[i][PacketKey.ITEM_ID]), ToLong(list[i][PacketKey.COUNT])));
-		}
 	}
 }
