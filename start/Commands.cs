@@ -16,6 +16,8 @@ namespace Start
 	///                                    (Type#N: the N-th live one, from 0, the shown ones first)
 	///   input &lt;Type or object path&gt; &lt;text&gt;   set the text of an input field
 	///   key &lt;KeyCode&gt;                  press a key (e.g. Escape, a phone's back key) for the next frame
+	///   swipe &lt;Type or object name&gt; &lt;x1&gt; &lt;y1&gt; &lt;x2&gt; &lt;y2&gt;   a finger pressed on that touch area at point 1,
+	///                                    moved to point 2 and lifted (NGUI's OnPress true, then false)
 	///   frames &lt;N&gt; | wait &lt;seconds&gt;       let frames or time pass
 	///   background &lt;seconds&gt;             the app goes to the background (OnApplicationPause(true)), that
 	///                                    much real time passes with no frame, then it comes back (false)
@@ -61,6 +63,9 @@ namespace Start
 						UnityEngine.Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 						out_.WriteLine("key {0} pressed (next frame)", words[1]);
 						break;
+					case "swipe":
+						Swipe(words);
+						break;
 					case "background":
 						Background(float.Parse(words[1], CultureInfo.InvariantCulture));
 						break;
@@ -79,7 +84,7 @@ namespace Start
 						out_.WriteLine("server: {0}", null == server ? "not run by the start" : server.isRunning ? "running" : "stopped");
 						break;
 					default:
-						out_.WriteLine("commands: click <Type> <Method> [args] | input <Type or path> <text> | key <KeyCode> | frames <N> | wait <seconds> | background <seconds> | show | server stop | quit");
+						out_.WriteLine("commands: click <Type> <Method> [args] | input <Type or path> <text> | key <KeyCode> | swipe <Type> <x1> <y1> <x2> <y2> | frames <N> | wait <seconds> | background <seconds> | show | server stop | quit");
 						break;
 				}
 			}
@@ -133,6 +138,29 @@ namespace Start
 			if (type.IsEnum)
 				return Enum.Parse(type, text);
 			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+
+		// ---- swipe ----
+
+		/// <summary>A finger on a touch area: pressed at one screen point, moved to another, lifted.</summary>
+		void Swipe(string[] words)
+		{
+			if (words.Length < 6)
+				throw new ArgumentException("swipe <Type> <x1> <y1> <x2> <y2>");
+			Component component = FindOrNull(words[1]);
+			GameObject target = null != component ? component.gameObject
+				: AllObjects().FirstOrDefault(g => g.name == words[1] || Path(g).EndsWith("/" + words[1], StringComparison.Ordinal));
+			if (null == target)
+				throw new ArgumentException("no touch area " + words[1]);
+			float[] p = words.Skip(2).Take(4).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+
+			UnityEngine.Input.SetTouch(new Vector2(p[0], p[1]));
+			target.SendMessage("OnPress", true);
+			Host.RunFrames(1);
+			UnityEngine.Input.SetTouch(new Vector2(p[2], p[3]));
+			target.SendMessage("OnPress", false);
+			UnityEngine.Input.ReleaseTouch();
+			out_.WriteLine("swiped {0} from ({1}, {2}) to ({3}, {4})", target.name, p[0], p[1], p[2], p[3]);
 		}
 
 		// ---- background ----

@@ -67,7 +67,10 @@ namespace Start
 
 			BuildSystems(root);
 			var camera_object = BuildCamera(root);
-			Set(Child<ActorTargetingSystem>(root, "ActorTargetingSystem"), "game_camera_", camera_object);
+			var targeting = Child<ActorTargetingSystem>(root, "ActorTargetingSystem");
+			Set(targeting, "game_camera_", camera_object);
+			// How far, in degrees, from the swipe's direction a monster may stand to be taken as the target.
+			Set(targeting, "angle", 45f);
 
 			BuildFinishFlag(root);
 			var finish = BuildFinishPoint(root);
@@ -208,7 +211,9 @@ namespace Start
 			Set(mp, "potion_type_", ConsumableItemType.MpPotion);
 			List(potions, "potion_slot_item_ui_list_", hp, mp);
 
-			Child<Game_TouchEventGeneratorUI>(root_object, "TouchEventGenerator");
+			// One touch area a kind: a drag scrolls the camera, a swipe toward a monster retargets.
+			Set(Child<Game_TouchEventGeneratorUI>(root_object, "ScrollTouch"), "event_type_", TouchEventType.Scroll);
+			Set(Child<Game_TouchEventGeneratorUI>(root_object, "TargetingTouch"), "event_type_", TouchEventType.Targeting);
 
 			// Damage numbers: a few items, each with one look a damage type.
 			var damage_seq = Child<Game_DamageSeqUI>(root_object, "damage_seq_ui");

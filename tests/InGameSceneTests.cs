@@ -379,3 +379,34 @@ public class InGameTargetingTests : IClassFixture<InGameStage>
 		Assert.Same(player.targetActor, Structure.Get(panel, "target_actor_"));
 	}
 }
+
+/// <summary>Issue 13: the player's touch input.</summary>
+[Collection("Engine")]
+public class InGameTouchTests : IClassFixture<InGameStage>
+{
+	public InGameTouchTests(InGameStage stage)
+	{
+	}
+
+	/// <summary>A swipe on the targeting touch area toward another monster makes it the player's target.</summary>
+	[Fact]
+	public void SwipeTowardAMonsterTargetsIt()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		Assert.True(TestWorld.RunFramesUntil(() => null != player.targetActor, 300));
+		Actor current = player.targetActor, other = null;
+		for (int i = 0; null == other && i < ActorManager.instance.GetCountOfActor(); ++i)
+		{
+			Actor actor = ActorManager.instance.GetActorByIndex(i);
+			if (actor.actorType == ActorType.Monster && actor != current && ActorManager.instance.IsLiveActorByUniqueID(actor.uniqueID))
+				other = actor;
+		}
+		// The other monster to the camera's right of the player, the current target to its left.
+		Vector3 right = ((InGame.CameraObject)Structure.Get(ActorTargetingSystem.instance, "game_camera_")).rotation * Vector3.right;
+		other.position = player.position + right * 3f;
+		current.position = player.position - right * 3f;
+
+		new Commands(System.IO.TextWriter.Null).Run("swipe TargetingTouch 100 300 300 300");
+		Assert.Same(other, player.targetActor);
+	}
+}

@@ -231,15 +231,17 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
     }
 
-    // No input device: nothing is pressed unless the stand-in's PressKey says so (for the frame after the call).
+    // No input device: nothing is pressed unless the stand-in's PressKey says so (for the frame after the call),
+    // and no finger touches the screen unless the stand-in's SetTouch puts one there.
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static int downFrame = -1;
+        static Touch[] fingers = new Touch[0];
 
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
-        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
+        public static int touchCount => fingers.Length;
+        public static Touch[] touches => (Touch[])fingers.Clone();
+        public static Touch GetTouch(int index) => index < fingers.Length ? fingers[index] : throw new ArgumentException("Index out of bounds.");
         public static Vector3 mousePosition { get; set; } = Vector3.zero;
         public static bool anyKey => false;
         public static bool anyKeyDown => KeysDown().Count > 0;
@@ -252,6 +254,19 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => false;
         public static float GetAxis(string axisName) => 0f;
         public static bool GetButtonDown(string buttonName) => false;
+
+        // Stand-in only: one finger on the screen at that point (the mouse position follows it, as on a device).
+        public static void SetTouch(Vector2 position)
+        {
+            fingers = new[] { new Touch { position = position, phase = TouchPhase.Moved, tapCount = 1 } };
+            mousePosition = position;
+        }
+
+        // Stand-in only: no finger on the screen.
+        public static void ReleaseTouch()
+        {
+            fingers = new Touch[0];
+        }
 
         // Stand-in only: the key counts as pressed during the next frame that runs.
         public static void PressKey(KeyCode key)
