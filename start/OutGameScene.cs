@@ -250,13 +250,6 @@ namespace Start
 			Set(ad_colony, "aos_data_", colony_data);
 			Set(ad_colony, "ios_data_", colony_data);
 			Set(manager, "ad_list_", new List<Advertisement> { unity_ads, ad_colony });
-
-			// Inited already (ServerConnect does it) with no network: again, with them.
-			if (manager.isInited)
-			{
-				manager.UnInit();
-				manager.Init();
-			}
 		}
 
 		// ---- structure helpers of this scene ----

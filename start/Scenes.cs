@@ -59,8 +59,10 @@ namespace Start
 		// ---- ServerConnect: login against the server, then "touch to start" ----
 		public static void BuildServerConnect()
 		{
-			// The store's products of the IAPAgent prefab, before its first Init (start/OutGameMenus.cs).
+			// The store's products of the IAPAgent prefab and the ad networks of the AdvertisementManager
+			// prefab, before their first Init (start/OutGameMenus.cs, start/OutGameScene.cs).
 			OutGameMenus.WireProducts();
+			OutGameScene.WireAds();
 			var root = new GameObject("ServerConnect");
 			root.AddComponent<ServerConnect.ServerConnectManager>();
 			var fsm = root.AddComponent<ServerConnect.FSM.ServerConnectFSM>();
