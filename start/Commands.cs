@@ -14,7 +14,8 @@ namespace Start
 	/// The typed commands, one a line: what a player's touches and eyes do on a device.
 	///   click &lt;Type&gt; &lt;Method&gt; [args]   call a handler of a live component, as its button would
 	///                                    (Type#N: the N-th live one, from 0, the shown ones first)
-	///   input &lt;Type or object path&gt; &lt;text&gt;   set the text of an input field
+	///   input &lt;Type or object path&gt; &lt;text&gt;   set the text of an input field to the rest of the line after
+	///                                    the one separator that follows the target, spaces kept
 	///   key &lt;KeyCode&gt;                  press a key (e.g. Escape, a phone's back key) for the next frame
 	///   swipe &lt;Type or object name&gt; &lt;x1&gt; &lt;y1&gt; &lt;x2&gt; &lt;y2&gt;   a finger pressed on that touch area at point 1,
 	///                                    moved to point 2 and lifted (NGUI's OnPress true, then false)
@@ -39,11 +40,11 @@ namespace Start
 		/// <summary>Runs one line; false once the line asks to quit.</summary>
 		public bool Run(string line)
 		{
-			line = line.Trim();
-			if (0 == line.Length || line.StartsWith("#"))
+			line = line.TrimEnd('\r', '\n');
+			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (0 == words.Length || words[0].StartsWith("#"))
 				return true;
 
-			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			try
 			{
 				switch (words[0])
@@ -182,9 +183,9 @@ namespace Start
 			if (words.Length < 2)
 				throw new ArgumentException("input <Type or object path> <text>");
 
-			// The text is the rest of the line after the target (may be empty).
-			int at = line.IndexOf(words[1], "input".Length, StringComparison.Ordinal) + words[1].Length;
-			string text = line.Substring(at).Trim();
+			// The text is the rest of the line after the one separator that follows the target, as typed (may be empty).
+			int at = line.IndexOf(words[1], line.IndexOf(words[0], StringComparison.Ordinal) + words[0].Length, StringComparison.Ordinal) + words[1].Length;
+			string text = line.Substring(Math.Min(at + 1, line.Length));
 
 			UIInput field = null;
 			Component component = FindOrNull(words[1]);
@@ -207,7 +208,7 @@ namespace Start
 
 		// ---- show ----
 
-		/// <summary>The scene, the current pages and open popups with their labels, message boxes, toasts.</summary>
+		/// <summary>The scene, the current pages, shown top bars and open popups with their labels, message boxes, toasts.</summary>
 		public string Show()
 		{
 			var text = new StringWriter();
@@ -225,6 +226,15 @@ namespace Start
 				text.WriteLine("page: {0}", page.GetType().Name);
 				Parts(text, page);
 				Labels(text, page.gameObject);
+			}
+
+			foreach (OutGame.UI.TopBarUIManager bars in AllComponents().OfType<OutGame.UI.TopBarUIManager>())
+			{
+				for (int i = 0; i < bars.GetCountOfActivedUI(); ++i)
+				{
+					text.WriteLine("top bar: {0}", bars.GetActivedTopBarUIByIndex(i).GetType().Name);
+					Labels(text, bars.GetActivedTopBarUIByIndex(i).gameObject);
+				}
 			}
 
 			foreach (Component manager in AllComponents().Where(c => IsGeneric(c.GetType(), typeof(PopupUIManager<,>))))

@@ -147,6 +147,26 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
+	public void Input_KeepsTheTypedSpacesThroughToTheAvatarNameCheck()
+	{
+		OpenServerConnectAndLogIn();
+		commands_.Run("click ServerConnectPageUI OnTouchScreenClick");
+		// Past the tutorial as a player gets past it: pause, OK to "Skip the tutorial?".
+		Assert.True(TestWorld.RunUntil(() => commands_.Show().Contains("page: GamePageUI")));
+		commands_.Run("click GamePageUI OnPauseClick");
+		commands_.Run("click MessageBoxUI OnOKClick");
+		Assert.True(TestWorld.RunUntil(() => commands_.Show().Contains("popup: InputAvatarNamePopupUI")));
+
+		commands_.Run("input InputAvatarNamePopupUI Hero ");
+		commands_.Run("click InputAvatarNamePopupUI OnHideClick");
+		Assert.Equal(string.Empty, AccountInfoManager.instance.userName);
+
+		commands_.Run("input InputAvatarNamePopupUI Hero");
+		commands_.Run("click InputAvatarNamePopupUI OnHideClick");
+		Assert.Equal("Hero", AccountInfoManager.instance.userName);
+	}
+
+	[Fact]
 	public void ServerStoppedMidRun_EndsInTheMessageBoxAndBackToCI()
 	{
 		OpenServerConnectAndLogIn();
