@@ -19,9 +19,6 @@ namespace Start
 		/// <summary>The effect objects the graphs create.</summary>
 		public static readonly string[] EffectPaths = { "Effect/Hit" };
 
-		/// <summary>The pages of the tutorial popup, named as the tutorial graph shows them.</summary>
-		public static readonly string[] TutorialPages = { "Move", "Attack", "Skill", "Potion" };
-
 		// ---- small helpers ----
 
 		static Wait Wait(float seconds)
@@ -32,41 +29,6 @@ namespace Start
 		static FsmEvent Event(string name)
 		{
 			return FsmEvent.GetFsmEvent(name);
-		}
-
-		// ---- UI sequences ----
-
-		/// <summary>A notice: OPEN_SEQ / OPEN_START_SEQ / NOTIFY_COMBO shows the object held in the
-		/// named variable for a while, then hides it.</summary>
-		public static FsmGraph Notice(string variable, float seconds)
-		{
-			return new FsmGraph()
-				.State("Idle")
-				.State("Show", Show(variable, true), Wait(seconds))
-				.State("Hide", Show(variable, false))
-				.Transition("Show", "FINISHED", "Hide")
-				.Global("OPEN_SEQ", "Show")
-				.Global("OPEN_START_SEQ", "Show")
-				.Global("NOTIFY_COMBO", "Show")
-				.Global("CLOSE_SEQ", "Hide");
-		}
-
-		/// <summary>
-		/// The tutorial: START_TUTORIAL (sent while the stage loads) waits a moment, shows the
-		/// tutorial popup's "Attack" page and, once the player closes it, starts every actor's
-		/// control (the tutorial rule does not). STOP_TUTORIAL ends it.
-		/// </summary>
-		public static FsmGraph Tutorial()
-		{
-			return new FsmGraph()
-				.State("Idle")
-				.State("Begin", Wait(1.0f))
-				.State("Guide", FsmGraph.New<ShowTutorialUI>(a => { a.tutorialPageName = TutorialPages[1]; a.closeEvent = Event("CLOSED"); }))
-				.State("Control", FsmGraph.New<StartControl>(a => { a.actorType = ActorType.All; }))
-				.Transition("Begin", "FINISHED", "Guide")
-				.Transition("Guide", "CLOSED", "Control")
-				.Global("START_TUTORIAL", "Begin")
-				.Global("STOP_TUTORIAL", "Idle");
 		}
 
 		/// <summary>A reward's pick-up: START_SEQ shows it for a moment, then calls OnFinishSeq.</summary>

@@ -25,6 +25,9 @@ namespace Start
 		/// <summary>The page of the tutorial popup shown once the tutorial stage is over.</summary>
 		public const string FinishPage = "Finish";
 
+		/// <summary>The pages of the tutorial popup, in the order the tutorial graph shows them.</summary>
+		public static readonly string[] TutorialPageNames = { "Move", "Attack", "Skill", "Potion" };
+
 		public static void Build()
 		{
 			GameObject root = SceneManager.GetActiveScene().GetRootGameObjects().FirstOrDefault(g => g.name == "InGame");
@@ -60,8 +63,6 @@ namespace Start
 
 			foreach (var popup in root.GetComponentsInChildren<TutorialPopupUI>(true))
 				made.AddRange(TutorialPages(popup));
-			foreach (var tutorial in root.GetComponentsInChildren<TutorialSystem>(true))
-				((PlayMakerFSM)Get(tutorial, "fsm_")).SetGraph(TutorialGraph());
 
 			FillBlanks.Fill(made.ToArray());
 		}
@@ -151,7 +152,7 @@ namespace Start
 		/// </summary>
 		public static FsmGraph TutorialGraph()
 		{
-			string[] pages = { "Move", "Attack", "Skill", "Potion" };
+			string[] pages = TutorialPageNames;
 			var graph = new FsmGraph()
 				.State("Idle")
 				.State("WaitPlayer", FsmGraph.New<GetFocusPlayerActor>(a =>

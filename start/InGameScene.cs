@@ -112,7 +112,7 @@ namespace Start
 			Child<PlayRecordSystem>(root, "PlayRecordSystem");
 
 			var tutorial = Child<TutorialSystem>(root, "TutorialSystem");
-			Set(tutorial, "fsm_", Fsm(tutorial.gameObject, InGameGraphs.Tutorial()));
+			Set(tutorial, "fsm_", Fsm(tutorial.gameObject, InGameResults.TutorialGraph()));
 		}
 
 		/// <summary>
@@ -137,7 +137,6 @@ namespace Start
 			return camera_object;
 		}
 
-		/// <summary>The finish point: a trigger tagged "Finish" that the player walks into.</summary>
 		/// <summary>The flag at the stage's end point, shown from the start.</summary>
 		static void BuildFinishFlag(GameObject root)
 		{
@@ -254,7 +253,7 @@ namespace Start
 			Set(page, "combo_notice_ui_", combo);
 			var seq = Child(combo.gameObject, "seq_obj");
 			Set(combo, "seq_obj_", seq);
-			Set(combo, "fsm_", Fsm(combo.gameObject, InGameGraphs.Notice("seq_obj", 1.0f)));
+			Set(combo, "fsm_", Fsm(combo.gameObject, NoticeGraph("seq_obj", 1.0f)));
 			seq.SetActive(false);
 		}
 
@@ -275,7 +274,7 @@ namespace Start
 			var popup = Child<TutorialPopupUI>(parent.gameObject, "TutorialPopupUI");
 			var root_object = Child(popup.gameObject, "root_object");
 			Set(popup, "root_object_", root_object);
-			var pages = InGameGraphs.TutorialPages.Select(name => Child(root_object, name)).ToArray();
+			var pages = InGameResults.TutorialPageNames.Select(name => Child(root_object, name)).ToArray();
 			List(popup, "page_object_list_", pages);
 			root_object.SetActive(false);
 			return popup;
@@ -310,7 +309,7 @@ namespace Start
 		{
 			var go = new GameObject(typeof(T).Name);
 			var notice = go.AddComponent<T>();
-			Set(notice, "fsm_", Fsm(go, InGameGraphs.Notice("root_object", 2.0f)));
+			Set(notice, "fsm_", Fsm(go, NoticeGraph("root_object", 2.0f)));
 			var obj = Child(go, "obj");
 			Set(notice, "obj_", obj);
 			obj.SetActive(false);

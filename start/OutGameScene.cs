@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using Common;
-using HutongGames.PlayMaker;
-using HutongGames.PlayMaker.Actions;
 using OutGame;
 using OutGame.FSM;
 using OutGame.UI;
@@ -66,7 +64,7 @@ namespace Start
 			Child<Common.UI.CompleteQuestNoticeUI>(notices, "CompleteQuestNoticeUI");
 			Child<Common.UI.AvatarLevelUpNoticeUI>(notices, "AvatarLevelUpNoticeUI");
 			foreach (Component notice in notices.GetComponentsInChildren<MonoBehaviour>(true))
-				Set(notice, "fsm_", Fsm(notice.gameObject, NoticeGraph(NoticeShowTime)));
+				Set(notice, "fsm_", Fsm(notice.gameObject, NoticeGraph("root_object", NoticeShowTime, "Hide")));
 
 			WireAds();
 
@@ -292,30 +290,6 @@ namespace Start
 					}
 				}
 			}
-		}
-
-		/// <summary>
-		/// A notice's sequence: OPEN_START_SEQ shows root_object for show_time seconds, hides it and
-		/// calls the notice's Hide (the notices that report their end have one).
-		/// </summary>
-		public static FsmGraph NoticeGraph(float show_time)
-		{
-			return new FsmGraph()
-				.State("Idle")
-				.State("Show", Activate("root_object", true), FsmGraph.New<Wait>(a => { a.time = show_time; }))
-				.State("Hide", Activate("root_object", false), FsmGraph.New<HutongGames.PlayMaker.Actions.SendMessage>(a => { a.functionName = "Hide"; }))
-				.Transition("Show", "FINISHED", "Hide")
-				.Global("OPEN_START_SEQ", "Show")
-				.Global("OPEN_SEQ", "Show");
-		}
-
-		static ActivateGameObject Activate(string variable, bool show)
-		{
-			return FsmGraph.New<ActivateGameObject>(a =>
-			{
-				a.gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject(variable) };
-				a.activate = show;
-			});
 		}
 	}
 }

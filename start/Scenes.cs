@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Common.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,8 +12,6 @@ namespace Start
 	/// </summary>
 	public static class Scenes
 	{
-		public static TextWriter log = Console.Out;
-
 		public static void RegisterAll()
 		{
 			SceneRegistry.Register("CI", BuildCI);
@@ -24,12 +20,6 @@ namespace Start
 			SceneRegistry.Register("OutGame", OutGameScene.Build);
 			SceneRegistry.Register("InGame", () => { InGameScene.Build(); InGameResults.Build(); });
 			InGameScene.RegisterMaps();
-		}
-
-		/// <summary>A scene that a later issue builds: opening it says so, and the start stays there.</summary>
-		public static void Placeholder(string scene_name)
-		{
-			SceneRegistry.Register(scene_name, () => log.WriteLine("scene {0}: not built yet (the start stays here)", scene_name));
 		}
 
 		// ---- CI: the logo page for a few seconds, then ServerConnect ----
@@ -158,7 +148,7 @@ namespace Start
 		{
 			var go = new GameObject("ToastPopupUI");
 			var toast = go.AddComponent<ToastPopupUI>();
-			Set(toast, "fsm_", Fsm(go, ToastGraph(2.0f)));
+			Set(toast, "fsm_", Fsm(go, NoticeGraph("root_object", 2.0f)));
 
 			var root_object = Child(go, "root_object");
 			Set(toast, "root_object_", root_object);

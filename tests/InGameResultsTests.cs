@@ -24,7 +24,6 @@ public abstract class LoggedInSession : IDisposable
 		// engine's lists (it would get no OnApplicationPause): it goes, and the login makes a new one.
 		if (false == Utility.MonoSingleton<NetworkAgent>.IsInvalid)
 			UnityEngine.Object.DestroyImmediate(NetworkAgent.instance.gameObject);
-		Scenes.log = TextWriter.Null;
 		FillBlanks.log = TextWriter.Null;
 		TestWorld.FreshProcess();
 
@@ -175,7 +174,6 @@ public static class InGameRun
 	/// <summary>A new account past the tutorial, on the device only (no server).</summary>
 	public static void NewAccount()
 	{
-		Scenes.log = TextWriter.Null;
 		FillBlanks.log = TextWriter.Null;
 		TestWorld.FreshProcess();
 

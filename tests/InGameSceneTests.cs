@@ -18,7 +18,6 @@ public class InGameStage : IDisposable
 {
 	public InGameStage()
 	{
-		Scenes.log = System.IO.TextWriter.Null;
 		FillBlanks.log = System.IO.TextWriter.Null;
 		TestWorld.FreshProcess();
 
@@ -49,7 +48,6 @@ public class InGameStage : IDisposable
 	public void Dispose()
 	{
 		EngineLoop.Reset();
-		Scenes.log = Console.Out;
 		FillBlanks.log = Console.Error;
 	}
 }

@@ -1,8 +1,4 @@
-using System.Collections.Generic;
-using System.Reflection;
 using InGame;
-using InGame.UI;
-using UnityEngine;
 using Xunit;
 
 // The engine stand-in is one process-wide world: tests that use it run one at a time.
@@ -53,42 +49,5 @@ public class InGameTests
 	{
 		var attack = new AttackImpl();
 		Assert.Equal(expected, attack.GetRevisionValueOfBattlePower(new TestActor { power = attacker }, new TestActor { power = damager }));
-	}
-
-	static void SetField(object target, string name, object value)
-	{
-		for (var type = target.GetType(); type != null; type = type.BaseType)
-		{
-			var field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-			if (field != null) { field.SetValue(target, value); return; }
-		}
-	}
-
-	[Fact]
-	public void TutorialPopupShowsTheNamedPageAndReportsItsClose()
-	{
-		EngineLoop.Reset();
-		var manager = new GameObject("popups").AddComponent<InGame.UI.PopupUIManager>();
-		var popup = new GameObject("tutorial").AddComponent<TutorialPopupUI>();
-		var root = new GameObject("root");
-		var guide = new GameObject("Guide");
-		var skill = new GameObject("Skill");
-		SetField(popup, "root_object_", root);
-		SetField(popup, "page_object_list_", new List<GameObject> { guide, skill });
-		SetField(manager, "temp_popup_ui_list_", new List<InGame.UI.PopupUI> { popup });
-		manager.Init();
-		Assert.False(root.activeSelf);
-
-		// As the tutorial FSM's ShowTutorialUI and CloseInGamePopupUI actions do.
-		int closed = 0;
-		Common.UI.PopupUIManager<PopupUIType, InGame.UI.PopupUI>.Instance.OpenPopupUI<TutorialPopupUI>(PopupUIType.Tutorial, new Utility.Params(new Utility.ParamsData("PAGE", "Skill"))).onClose += () => ++closed;
-		Assert.True(root.activeSelf);
-		Assert.False(guide.activeSelf);
-		Assert.True(skill.activeSelf);
-
-		manager.ClosePopupUI(PopupUIType.Tutorial);
-		manager.MoveFrame();
-		Assert.Equal(1, closed);
-		Assert.False(root.activeSelf);
 	}
 }

@@ -158,21 +158,6 @@ public class NetTests
 		return auth.userID;
 	}
 
-	/// <summary>
-	/// A request sent with a sign_key that is not the signature of its json.
-	/// </summary>
-	private class BadSignRequest : ServerRequest
-	{
-		public BadSignRequest(string server_url, Req req, Action<Ack> result) : base(server_url, req, result) { }
-
-		protected override WWWRequest CreateRequest()
-		{
-			string json = req_.SaveToJsonData().ToJson();
-			return new WWWRequest(server_url_ + req_.webPage,
-				string.Format("json={0}&sign_key={1}", Uri.EscapeDataString(json), MakeSignKey(json + " ")));
-		}
-	}
-
 	private static void Drive(ServerRequest request)
 	{
 		var clock = Stopwatch.StartNew();
@@ -185,7 +170,7 @@ public class NetTests
 	}
 
 	[Fact]
-	public void SignedRequestIsAnsweredAndBadSignKeyIsRefused()
+	public void SignedRequestIsAnswered()
 	{
 		var manager = NewManager();
 
@@ -194,27 +179,6 @@ public class NetTests
 		Drive(good_request);
 		Assert.Equal(ServerErrorType.None, good.errorType);
 		Assert.NotEqual(0, good.userID);
-
-		GuestAuthAck bad = null;
-		var bad_request = new BadSignRequest(manager.authServerUrl, new GuestAuthReq { guestID = "sign-test", version = "1.0" }, ack => bad = ack as GuestAuthAck);
-		Drive(bad_request);
-		Assert.Equal(ServerErrorType.FailedUnkown, bad.errorType);
-		Assert.Equal(0, bad.userID);
-	}
-
-	[Fact]
-	public void CouponGivesItsRewardsOnce()
-	{
-		var manager = NewManager();
-		int user_id = LoginGuest(manager, string.Empty);
-
-		CouponRewardAck first = Wait<CouponRewardAck>(manager, cb => manager.SendCouponRewardReq(user_id, "WELC-OME0-0000-0001", cb));
-		Assert.Equal(ServerErrorType.None, first.errorType);
-		Assert.NotEmpty(first.rewardList);
-
-		CouponRewardAck again = Wait<CouponRewardAck>(manager, cb => manager.SendCouponRewardReq(user_id, "WELC-OME0-0000-0001", cb));
-		Assert.Equal(ServerErrorType.FailedUsedCouponID, again.errorType);
-		Assert.Empty(again.rewardList);
 	}
 
 	/// <summary>

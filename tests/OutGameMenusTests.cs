@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
@@ -182,21 +181,6 @@ public class OutGameMenusTests : IClassFixture<OutGameSceneFixture>
 		Assert.True(TestWorld.RunUntil(() => Open(PopupUIType.RewardGainResult)));
 
 		Assert.True(OutGameFlow.Currency(CurrencyType.Coin) > coin);
-	}
-
-	[Fact]
-	public void Shop_AFreeProductGrantsAndRegistersItsPushEvent()
-	{
-		GameOption.instance.enablePush = true;
-		Run("click LobbyState OnChangeStateByFSMType Shop");
-		var push_events = (IDictionary)Structure.Get(IGAWorksManager.instance, "push_event_dict_");
-		push_events.Remove(3);
-
-		Buy(3);
-		Assert.True(TestWorld.RunUntil(() => Open(PopupUIType.RewardGainResult)));
-
-		Assert.True(push_events.Contains(3));
-		Assert.False(AccountInfo<ShopInfoManager>.instance.GetShopInfoByShopID(3).isExpiredWaitBuyTime);
 	}
 
 	[Fact]

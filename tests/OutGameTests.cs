@@ -54,7 +54,6 @@ public class OutGameTests
 		Assert.False(succeeded);
 		Assert.Equal(100, currency.Value(CurrencyType.Coin));
 		Assert.Equal(CurrencyType.SkillPoint, failed_type);
-		Assert.Equal(ConsumeFailType.CurrencyShortage, fail_type);
 		Assert.Equal(ConsumeFailType.LackOfCurrency, fail_type);
 	}
 }

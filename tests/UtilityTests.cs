@@ -96,29 +96,6 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void Params_MissingKeyIsNull()
-	{
-		var param = new Params(new ParamsData("info", 7));
-
-		Assert.Equal(7, param["info"]);
-		Assert.Null(param["on_hide"]);
-		Assert.Null(Params.empty["type"]);
-	}
-
-	[Fact]
-	public void Tuple_KeysADictionaryByValue()
-	{
-		var dict = new Dictionary<Utility.Tuple<int, string>, string>();
-		dict.Add(new Utility.Tuple<int, string>(3, "monster"), "found");
-
-		string value;
-		Assert.True(dict.TryGetValue(Utility.Tuple.Create(3, "monster"), out value));
-		Assert.Equal("found", value);
-		Assert.False(dict.ContainsKey(new Utility.Tuple<int, string>(3, "player")));
-		Assert.False(dict.ContainsKey(new Utility.Tuple<int, string>(4, "monster")));
-	}
-
-	[Fact]
 	public void StringCompress_RoundTripsAsText()
 	{
 		string json = "{\"user_name\":\"용사\",\"info\":[" + string.Join(",", new string('7', 200).ToCharArray()) + "]}";

@@ -8,8 +8,6 @@ namespace CI
 	/// </summary>
 	public class CIManager : MonoBehaviour
 	{
-		static public CIManager instance;
-
 		public void Start()
 		{
 			// The UI is initialised first, because PlayState shows its page on entry.
@@ -33,11 +31,6 @@ namespace CI
 			CIFSM.instance.UnInit();
 
 			CIUI.instance.UnInit();
-		}
-
-		void Awake()
-		{
-			instance = this;
 		}
 	}
 }

@@ -54,7 +54,6 @@ namespace Common
     /// </summary>
     public interface ItemInfoManager
     {   
-        static ItemInfoManager instance { get { return AccountInfo<ItemInfoManager>.instance; } }
         int GetCountOfItemInfo();
         ItemInfo GetItemInfoByIndex(int index);
         ItemInfo GetItemInfoByUniqueID(int unique_id);

@@ -301,7 +301,7 @@ namespace Common
         public virtual LitJson.JsonData SaveToJsonData()
         {
             LitJson.JsonData jroot = new LitJson.JsonData();
-            // Only cleared stages are written. On load, the others find no key and fall back to
+            // Only cleared stages are written; the others are null and on load fall back to
             // DefaultSetting.
             foreach(StageInfoImpl iter in info_list_)
             {

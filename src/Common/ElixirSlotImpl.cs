@@ -210,7 +210,7 @@ namespace Common
 
 			jdata["unique_id"] = unique_id_;
 			jdata["limitbreak_level"] = limitbreak_level_;
-			// Only infos already created are saved; the list key is omitted when none exist.
+			// Only infos already created are saved; with none the list key is null.
 			jdata["info_list"] = null;
 			if(0 < info_dict_.Count)
 			{

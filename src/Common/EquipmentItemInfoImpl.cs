@@ -948,7 +948,7 @@ namespace Common
             data["property_bonus_prob"] = this.property_bonus_prob_.ToString();
             data["limitbreak_level"] = this.limitbreak_level_;
             data["limitbreak_bonus_prob"] = this.limitbreak_bonus_prob_.ToString();
-            // The list is left out when empty. On load, the sub-ability lists are then left as
+            // An empty list is written as null. On load, the sub-ability lists are then left as
             // they were.
             data["sub_ability_data_list"] = null;
             if (0 < this.sub_ability_data_list_.Count)

@@ -426,8 +426,7 @@ namespace Common
 			jdata["equiped_slot_index"] = equiped_slot_index_; 
 			jdata["absolute_exp"] = absolute_exp_;   
 
-			// The sub ability key is only written when there are sub abilities, and loading reads
-			// a missing key as none.
+			// With no sub abilities the key is null, and loading reads it as none.
 			jdata["sub_ability_data_list"] = null;
 			if (0 < sub_ability_data_list_.Count)
 			{

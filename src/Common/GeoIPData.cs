@@ -87,7 +87,7 @@ public struct GeoIPData
 
         // country is written even when null.
         returnValue["country"] = this.country_;
-        // With a null location the key is left out, so a later load keeps whatever location the
+        // A null location is written as null, so a later load keeps whatever location the
         // struct already had.
         if(this.location_ != null)
         {   // if started

@@ -5,8 +5,8 @@ namespace Common
 {
 	/// <summary>
 	/// A plain stand-in for the analytics / push-notification SDK wrapper: nothing is sent
-	/// anywhere. Init keeps the user id; the remote push switch and the local push events
-	/// (NotifySimplePushEventAOS / CancelPushEvent) are only kept here.
+	/// anywhere. The local push events (NotifySimplePushEventAOS / CancelPushEvent) are only
+	/// kept here.
 	/// </summary>
 	public class IGAWorksManager : MonoSingleton<IGAWorksManager>
 	{
@@ -18,8 +18,6 @@ namespace Common
 		}
 
 		private bool is_inited_ = false;
-		private int user_id_ = 0;
-		private bool enable_remote_push_ = false;
 		private Dictionary<int, PushEvent> push_event_dict_ = new Dictionary<int, PushEvent>();
 
 		public bool isInited
@@ -29,13 +27,11 @@ namespace Common
 
 		public void Init(int user_id)
 		{
-			this.user_id_ = user_id;
 			this.is_inited_ = true;
 		}
 
 		public void SetEnableRemotePush(bool enable)
 		{
-			this.enable_remote_push_ = enable;
 		}
 
 		public void CancelPushEvent(int id)
@@ -56,7 +52,6 @@ namespace Common
 		public override void ResetSingleton()
 		{
 			this.is_inited_ = false;
-			this.user_id_ = 0;
 		}
 	}
 }

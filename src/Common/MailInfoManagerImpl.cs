@@ -157,7 +157,7 @@ namespace Common {
 			JsonData res = new JsonData();
 			// Saved even with no mails, so IDs are not reused after a reload.
 			res["id_count"] = id_count_;
-			// An empty mailbox writes no info_list key.
+			// An empty mailbox writes info_list as null.
 			res["info_list"] = null;
 			if (0 < info_list_.Count) {
 				JsonData info_json_list = new JsonData();

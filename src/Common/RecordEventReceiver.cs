@@ -1,11 +1,9 @@
 namespace Common
 {
     /// <summary>
-    /// Subscribes to the account events on Init and unsubscribes on UnInit.
+    /// Receives the account events.
     /// </summary>
     public interface RecordEventReceiver
     {
-        void Init();
-        void UnInit();
     }
 }

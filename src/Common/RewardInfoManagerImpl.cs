@@ -187,8 +187,7 @@ namespace Common
 					}
 				}
 
-				// The key is left out when no reward was mailed, so the loader finds it missing
-				// and loads nothing.
+				// With no reward mailed the key stays null, and the loader loads nothing.
 				if (jdataInfoList.IsArray && 0 < jdataInfoList.Count) {
 					jdata ["info_list"] = jdataInfoList;
 				}

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace InGame
 {
     /// <summary>
@@ -8,11 +6,5 @@ namespace InGame
     public interface ActorController
     {
         Actor targetActor { get; set; }
-        int targetActorUID { get; }
-        bool isDestroyable { get; set; }
-
-        void Init(Transform parent);
-        void UnInit();
-        void MoveFrame();
     }
 }

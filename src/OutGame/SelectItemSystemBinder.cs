@@ -5,11 +5,6 @@ namespace OutGame
 	/// </summary>
 	public interface SelectItemSystemBinder
 	{
-		void Init();
-		void UnInit();
-
 		T GetSystemByName<T>(string name) where T : SelectItemSystemImpl;
-
-		void ResetInfo();
 	}
 }
