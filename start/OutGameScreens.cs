@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Common;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using OutGame.UI;
 using UnityEngine;
 
@@ -57,6 +59,24 @@ namespace Start
 				if (null != screen)
 					Lists(screen.gameObject);
 			}
+			LevelResultGraph(root.GetComponentInChildren<ItemResult_PageListItemLevelPageUI>(true));
+		}
+
+		/// <summary>
+		/// The item result level page's own FSM and graph, in its plainest form: the level label
+		/// shows curr_level + loop_count and the bar end_exp_rate, every frame, so each Show ends
+		/// with the new level and exp rate shown.
+		/// </summary>
+		static void LevelResultGraph(ItemResult_PageListItemLevelPageUI page)
+		{
+			var level_ui = (ItemResult_LevelPageLevelUI)Structure.Get(page, "level_ui_");
+			var label = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = ((Component)Structure.Get(level_ui, "curr_level_label_")).gameObject };
+			var bar = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = ((Component)Structure.Get(level_ui, "progress_bar_")).gameObject };
+			Structure.Set(page, "fsm_", Structure.Fsm(page.gameObject, new FsmGraph().State("End",
+				FsmGraph.New<IntOperator>(a => { a.integer1 = new FsmInt("curr_level"); a.integer2 = new FsmInt("loop_count"); a.storeResult = new FsmInt("level"); a.everyFrame = true; }),
+				FsmGraph.New<ConvertIntToString>(a => { a.intVariable = new FsmInt("level"); a.stringVariable = new FsmString("level_text"); a.format = "#,##0"; a.everyFrame = true; }),
+				FsmGraph.New<NGUISetLabelValue>(a => { a.labelObject = label; a.value = new FsmString("level_text"); a.everyFrame = true; }),
+				FsmGraph.New<NGUISetProgressBarValue>(a => { a.progressbarObject = bar; a.value = new FsmFloat("end_exp_rate"); a.everyFrame = true; }))));
 		}
 
 		static void Lists(GameObject screen)

@@ -353,11 +353,25 @@ public class DungeonClearResultTests : IDisposable
 		Assert.Contains(AccountInfo<DungeonInfoManager>.instance.dailyDungeonInfoGroup.selectedDungeonInfo.name, commands_.Show());
 		Assert.True(Shown<InGame.UI.DailyDungeonClear_RewardUI>() > 0);
 
-		InGameRun.Play(DungeonType.Infinity, 401, 4003);
+		InGameRun.Play(DungeonType.Infinity, 401);
 		InGameRun.Clear();
 		Assert.IsType<InGame.UI.InfinityDungeonClearPopupUI>(InGameRun.Opened);
 		Assert.True(AccountInfo<DungeonInfoManager>.instance.infinityDungeonInfoGroup.selectedDungeonInfo.isClear);
 		Assert.True(Shown<InGame.UI.InfinityDungeonClear_RewardUI>() > 0);
+	}
+
+	[Fact]
+	public void Infinity_NextDungeonPlaysTheNextFloor()
+	{
+		var infinity = AccountInfo<DungeonInfoManager>.instance.infinityDungeonInfoGroup;
+		InGameRun.Play(DungeonType.Infinity, 401);
+		InGameRun.Clear();
+
+		commands_.Run("click InfinityDungeonClearPopupUI OnNextDungeonClick");
+		Assert.True(InGameRun.RunUntil(() => 402 == infinity.selectedDungeonInfo.dungeonID && InGameRun.Playing()), "the next floor starts");
+		Assert.Equal(4002, infinity.selectedDungeonInfo.selectedStageID);
+		Assert.True(SceneManager.GetSceneByName("Map_02").isLoaded);
+		Assert.True(ActorManager.instance.HasLiveActorByType(ActorType.Monster));
 	}
 
 	/// <summary>The reward slots of the open popup that show a reward.</summary>

@@ -249,8 +249,8 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 	{
 		var weapon = Give<EquipmentItemInfo>(1001);
 		var impl = (EquipmentItemInfoImpl)weapon;
-		// One weapon's exp short of the max level (level 10 starts at 4500).
-		impl.ExpUp(4490);
+		// One weapon's exp short of the max level (level 3 starts at 300).
+		impl.ExpUp(290);
 		var materials = Items.CreateItemInfo(1001, 3);
 		string saved;
 		int before = SmeltPaid(weapon, SmeltEquipmentItemPageType.Level, CurrencyType.Coin, 1000, out saved);
