@@ -108,12 +108,14 @@ namespace Start
 		/// Each state's ActorMecanimState sends the actor FSM the name of its state there. A
 		/// monster attacks with "Attack". The player's attack is "Attack1" (its actor FSM state
 		/// Attack1 allows the first combo); the combo skills' states lead to Attack2, Attack3 and
-		/// Attack4 (the end of the chain), the other skills to "Skill".
+		/// Attack4 (the end of the chain), Dash Strike's to "DashAttack", the other skills to "Skill".
+		/// A normal hit staggers only an idle or moving actor (one taken meanwhile is dropped on
+		/// going back to Idle); a strong hit and death cut any state; STOP_MOVE ends a move.
 		/// </summary>
 		public static void Animator(Animator animator, bool player)
 		{
-			animator.AddState("Idle", MecanimState("Idle"));
-			animator.AddState("Move", MecanimState("Move"));
+			animator.AddState("Idle", MecanimState("Idle", ActorStateEventType.DAMAGE));
+			animator.AddState("Move", MecanimState("Move", ActorStateEventType.STOP_MOVE));
 			if (player)
 			{
 				animator.AddState("Attack1", 0.6f, false, MecanimState("Attack1"));
@@ -125,6 +127,7 @@ namespace Start
 						case ActorStateEventType.COMBO_ATTACK1: state_event = "Attack2"; break;
 						case ActorStateEventType.COMBO_ATTACK2: state_event = "Attack3"; break;
 						case ActorStateEventType.COMBO_ATTACK3: state_event = "Attack4"; break;
+						case ActorStateEventType.DASH_ATTACK: state_event = "DashAttack"; break;
 					}
 					animator.AddState(skill.Value, 0.6f, false, MecanimState(state_event, skill.Key));
 					animator.AddTransition(skill.Key.ToString(), skill.Value);
@@ -137,8 +140,8 @@ namespace Start
 			animator.AddState("Damage", 0.4f, false, MecanimState("Damage"));
 			animator.AddState("Die", 1.0f, false, MecanimState("Die"));
 
-			animator.AddTransition(ActorStateEventType.STOP_MOVE.ToString(), "Idle");
-			animator.AddTransition(ActorStateEventType.DAMAGE.ToString(), "Damage");
+			animator.AddTransition(ActorStateEventType.STOP_MOVE.ToString(), "Idle", "Move");
+			animator.AddTransition(ActorStateEventType.DAMAGE.ToString(), "Damage", "Idle", "Move");
 			animator.AddTransition(ActorStateEventType.STRONG_DAMAGE.ToString(), "Damage");
 			animator.AddTransition(ActorStateEventType.DIE.ToString(), "Die");
 		}
@@ -162,7 +165,7 @@ namespace Start
 			return FsmGraph.New<ChangeActorState>(a => { a.actorObject = new FsmObject(actor); a.stateName = state_name; });
 		}
 
-		static CreateAttack Hit(string attack_path, AttackType type)
+		static CreateAttack Hit(string attack_path, AttackType type, float delay)
 		{
 			return FsmGraph.New<CreateAttack>(a =>
 			{
@@ -170,21 +173,21 @@ namespace Start
 				a.attackObjectPath = attack_path;
 				a.attackType = type;
 				a.position = new Vector3(0, 0, 1.0f);
-				a.delay = 0.2f;
+				a.delay = delay;
 				a.lifeTime = 0.2f;
 			});
 		}
 
-		static ActiveActorCondition Allow(ActorConditionFlags condition)
+		static ActiveActorCondition Allow(ActorConditionFlags condition, float delay)
 		{
-			return FsmGraph.New<ActiveActorCondition>(a => { a.actorObject = new FsmObject("self"); a.conditionType = condition; });
+			return FsmGraph.New<ActiveActorCondition>(a => { a.actorObject = new FsmObject("self"); a.conditionType = condition; a.delay = delay; });
 		}
 
 		/// <summary>
 		/// The actor object's FSM: its states follow the Animator's (by the state events). An attack
-		/// makes its attack object in front of the actor, then the actor goes back to Idle; so does
-		/// a hit; the death state kills the actor. The player's Attack1–3 allow the next combo
-		/// while they last.
+		/// makes its attack object in front of the actor 0.2 s in, then the actor goes back to Idle
+		/// (END); so does a hit; the death state kills the actor. The player's Attack1–3 allow the
+		/// next combo from their hit on; DashAttack dashes to the target and hits once there.
 		/// </summary>
 		public static FsmGraph ActorObject(string attack_path, bool player)
 		{
@@ -201,17 +204,20 @@ namespace Start
 				.Global("Die", "Die");
 
 			var attacks = player
-				? new[] { "Attack1", "Attack2", "Attack3", "Attack4", "Skill" }
+				? new[] { "Attack1", "Attack2", "Attack3", "Attack4", "Skill", "DashAttack" }
 				: new[] { "Attack" };
 			for (int i = 0; i < attacks.Length; ++i)
 			{
+				bool dash = "DashAttack" == attacks[i];
 				var actions = new List<FsmStateAction> { Self() };
 				if (player && i < 3)
-					actions.Add(Allow((ActorConditionFlags)((int)ActorConditionFlags.ComboAttackable1 << i)));
-				actions.Add(Hit(attack_path, i >= 3 ? AttackType.Strong : AttackType.Normal));
-				actions.Add(Wait(0.6f));
+					actions.Add(Allow((ActorConditionFlags)((int)ActorConditionFlags.ComboAttackable1 << i), 0.3f));
+				if (dash)
+					actions.Add(FsmGraph.New<DashToTarget>(a => { a.actorObject = new FsmObject("self"); }));
+				actions.Add(Hit(attack_path, i >= 3 ? AttackType.Strong : AttackType.Normal, dash ? 0.45f : 0.2f));
+				actions.Add(FsmGraph.New<Wait>(a => { a.time = 0.6f; a.finishEvent = Event("END"); }));
 				graph.State(attacks[i], actions.ToArray())
-					.Transition(attacks[i], "FINISHED", "BackToIdle")
+					.Transition(attacks[i], "END", "BackToIdle")
 					.Global(attacks[i], attacks[i]);
 			}
 			return graph;
@@ -260,9 +266,9 @@ namespace Start
 
 		/// <summary>
 		/// A fighter's control: on START_CONTROL it finds the nearest live actor of the other side,
-		/// takes it as its target, moves to it until within attack_range, attacks, waits, and
-		/// again. "Find" sends NONE when nobody is left (the caller says where that leads).
-		/// STOP_CONTROL stops it.
+		/// takes it as its target, moves to it until within attack_range, attacks, waits, and once
+		/// its actor is back in Idle (a skill or a hit may hold it), again. "Find" sends NONE when
+		/// nobody is left (the caller says where that leads). STOP_CONTROL stops it.
 		/// </summary>
 		static FsmGraph Fight(ActorType enemy, string attack_state, float attack_range)
 		{
@@ -296,6 +302,7 @@ namespace Start
 					a.moveStateName = "Move";
 				}))
 				.State("Cooldown", Wait(1.0f))
+				.State("Ready", FsmGraph.New<CheckChangedActorState>(a => { a.actorObject = new FsmObject("actor"); a.stateName = "Idle"; a.trueEvent = Event("IDLE"); }))
 				.Transition("Init", "FINISHED", "Find")
 				.Transition("Find", "FOUND", "Target")
 				.Transition("Rest", "FINISHED", "Find")
@@ -307,7 +314,8 @@ namespace Start
 				.Transition("Move", "NEAR", "Attack")
 				.Transition("Move", "NONE", "Find")
 				.Transition("Attack", "FINISHED", "Cooldown")
-				.Transition("Cooldown", "FINISHED", "Chase")
+				.Transition("Cooldown", "FINISHED", "Ready")
+				.Transition("Ready", "IDLE", "Chase")
 				.Global("START_CONTROL", "Init")
 				.Global("RESTART_CONTROL", "Init")
 				.Global("STOP_CONTROL", "Idle");

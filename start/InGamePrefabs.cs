@@ -16,7 +16,7 @@ namespace Start
 	///               (the collider tagged Player or Monster), Animator (a state a skill, the damage and
 	///               death states, each calling ActorMecanimState) and the actor's PlayMakerFSM;
 	///   controller  controller_path: ActorControllerObject with the control graph (InGameGraphs);
-	///   part        the equipment's model_path: a plain object;
+	///   part        the equipment's model_path: the model, its Renderer (with its material) on the root;
 	///   attack      the paths the controller graphs create (InGameGraphs.AttackPaths): AttackObject
 	///               with a trigger sphere;
 	///   effect      InGameGraphs.EffectPaths: EffectObject with its ParticleSystem;
@@ -62,8 +62,8 @@ namespace Start
 			}
 			foreach (XElement item in InGameScene.Table("equipment_item").Elements())
 			{
-				Add(parts_, (string)item.Attribute("model_path"), Blank);
-				Add(parts_, (string)item.Attribute("model_path2"), Blank);
+				Add(parts_, (string)item.Attribute("model_path"), Part);
+				Add(parts_, (string)item.Attribute("model_path2"), Part);
 			}
 			foreach (string path in InGameGraphs.AttackPaths)
 				Add(attacks_, path, Attack);
@@ -134,9 +134,12 @@ namespace Start
 			return EngineLoop.MakePrefab(new GameObject(path.Substring(path.LastIndexOf('/') + 1)));
 		}
 
-		static GameObject Blank(string path)
+		/// <summary>An equipment model: the Renderer of its mesh, with its material, on the root as a model prefab has it.</summary>
+		static GameObject Part(string path)
 		{
-			return Prefab(path);
+			var go = Prefab(path);
+			go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = go.name };
+			return go;
 		}
 
 		/// <summary>

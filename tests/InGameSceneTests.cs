@@ -148,34 +148,49 @@ public class InGameCombatTests : IClassFixture<InGameStage>
 	public void MonstersFindApproachAndAttackThePlayer()
 	{
 		PlayerActor player = ActorManager.instance.focusActor;
-		Actor attacker = null;
-		AttackManager.instance.onHitAttack += (attack, hit, type, damage) => { if (hit == player && null == attacker) attacker = attack.owner; };
+		Actor attacker = null, attacked = null;
+		float distance = 0;
+		AttackManager.instance.onHitAttack += (attack, hit, type, damage) =>
+		{
+			if (hit == player && null == attacker)
+			{
+				attacker = attack.owner;
+				attacked = attacker.targetActor;
+				distance = Vector3.Distance(attacker.position, player.position);
+			}
+		};
 
 		Assert.True(TestWorld.RunFramesUntil(() => null != attacker, 300));
 		Assert.Equal(ActorType.Monster, attacker.actorType);
-		Assert.Same(player, attacker.targetActor);
-		Assert.True(Vector3.Distance(attacker.position, player.position) <= attacker.ability.attackRange);
+		Assert.Same(player, attacked);
+		Assert.True(distance <= attacker.ability.attackRange);
 		Assert.True(((ActorImpl)attacker).spawnGroupID >= (int)ActorSpawnGroupID.Monster1);
 		var point = MapSpawnManager.instance.GetSpawnPointByIndex(ActorType.Monster, ((ActorImpl)attacker).spawnGroupID, ((ActorImpl)attacker).spawnIndex);
 		Assert.True(Vector3.Distance(point.position, attacker.position) > 0.5f);
 	}
 
-	/// <summary>The combo slot during the player's attack: each press chains the next combo skill.</summary>
+	/// <summary>
+	/// The combo slot during the player's attack: a press chains the next combo step, and pressed
+	/// again as soon as the slot allows, that step's own hit has landed first.
+	/// </summary>
 	[Fact]
-	public void ComboSlotChainsTheComboSkills()
+	public void ComboSlotChainsTheNextStepWhoseHitLands()
 	{
 		PlayerActor player = ActorManager.instance.focusActor;
 		var commands = new Commands(System.IO.TextWriter.Null);
 		var slot = (SkillSlot)Structure.Get(Commands.Find("Game_SkillSlotUI"), "skill_slot_");
+		string hit_in = null;
+		AttackManager.instance.onHitAttack += (attack, hit, type, damage) => { if (attack.owner == player) hit_in = ActorFsm(player).ActiveStateName; };
 
-		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack1"), 300));
-		Assert.IsAssignableFrom<ComboAttack1Skill>(slot.activedSkill);
+		Assert.True(TestWorld.RunFramesUntil(() => slot.activedSkill is ComboAttack1Skill && slot.activedSkill.isActivate, 300));
 		commands.Run("click Game_SkillSlotUI OnClick");
 		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack2"), 3));
-
-		Assert.True(TestWorld.RunFramesUntil(() => slot.activedSkill is ComboAttack2Skill, 3));
-		commands.Run("click Game_SkillSlotUI OnClick");
-		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack3"), 3));
+		Assert.True(TestWorld.RunFramesUntil(() =>
+		{
+			if (slot.activedSkill is ComboAttack2Skill && slot.activedSkill.isActivate)
+				commands.Run("click Game_SkillSlotUI OnClick");
+			return "Attack2" == hit_in;
+		}, 18));
 	}
 }
 
@@ -317,6 +332,43 @@ public class InGameSkillTests : IClassFixture<InGameDefenceStage>
 		commands.Run("click Game_SkillSlotUI#3 OnClick");
 		Assert.Equal(0, executed);
 		Assert.False(skill.isCoolTime);
+	}
+}
+
+/// <summary>The stage with Dash Strike (slot 2) learned in the lobby.</summary>
+public class InGameDashStage : InGameStage
+{
+	protected override void Prepare()
+	{
+		Assert.True(AccountInfo<SkillInfoManager>.instance.LevelUpSkillBySkillID(1));
+	}
+}
+
+[Collection("Engine")]
+public class InGameDashTests : IClassFixture<InGameDashStage>
+{
+	public InGameDashTests(InGameDashStage stage)
+	{
+	}
+
+	/// <summary>Dash Strike at a target 6.5 away while attacking: the dash takes the player farther than walking could meanwhile, and its hit lands.</summary>
+	[Fact]
+	public void DashStrikeClosesTheDistanceAndHits()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		Skill skill = ((InGame.UI.Game_SkillSlotUI)Commands.Find("Game_SkillSlotUI#1")).skillSlot.activedSkill;
+		bool hit = false;
+		AttackManager.instance.onHitAttack += (attack, target, type, damage) => hit |= attack.owner == player && player.IsActiveState("DashAttack");
+
+		Assert.IsAssignableFrom<DashAttackSkill>(skill);
+		Assert.True(TestWorld.RunFramesUntil(() => player.IsActiveState("Attack1"), 300));
+		player.targetActor.position = player.position + player.forward * 6.5f;
+		Assert.True(skill.isActivate);
+		Vector3 start = player.position;
+		new Commands(System.IO.TextWriter.Null).Run("click Game_SkillSlotUI#1 OnClick");
+		EngineLoop.RunFrames(12);
+		Assert.True(Vector3.Distance(start, player.position) > player.ability.moveSpeed * 0.4f * 1.25f);
+		Assert.True(TestWorld.RunFramesUntil(() => hit, 6));
 	}
 }
 

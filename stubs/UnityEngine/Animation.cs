@@ -62,7 +62,7 @@ namespace UnityEngine
         }
 
         List<State> states = new List<State>();
-        List<KeyValuePair<int, State>> transitions = new List<KeyValuePair<int, State>>();
+        List<(int trigger, State to, string[] from)> transitions = new List<(int, State, string[])>();
         Dictionary<int, float> floats = new Dictionary<int, float>();
         Dictionary<int, int> ints = new Dictionary<int, int>();
         Dictionary<int, bool> bools = new Dictionary<int, bool>();
@@ -90,9 +90,10 @@ namespace UnityEngine
             states.RemoveAll(s => s.name == name);
             states.Add(new State { name = name, hash = StringToHash(name), length = Math.Max(length, 0.0001f), loop = loop, behaviours = behaviours ?? new StateMachineBehaviour[0] });
         }
-        // A transition from any state: setting the trigger enters the state at the animator's next update and consumes the trigger.
-        public void AddTransition(string trigger, string toState) =>
-            transitions.Add(new KeyValuePair<int, State>(StringToHash(trigger), FindState(StringToHash(toState))));
+        // A transition from the states named, or from any state if none: setting the trigger enters the state at the animator's next
+        // update and consumes the trigger; a trigger that no transition from the current state takes stays set until one does or it is reset.
+        public void AddTransition(string trigger, string toState, params string[] fromStates) =>
+            transitions.Add((StringToHash(trigger), FindState(StringToHash(toState)), fromStates));
 
         // ---- parameters ----
         public static int StringToHash(string name)
@@ -110,7 +111,7 @@ namespace UnityEngine
         {
             if (!triggers.Contains(id)) triggers.Add(id);
             State s = FindState(id);
-            if (s != null && !transitions.Any(t => t.Key == id)) { pending = s; pendingTime = 0f; triggers.Remove(id); }
+            if (s != null && !transitions.Any(t => t.trigger == id)) { pending = s; pendingTime = 0f; triggers.Remove(id); }
         }
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) => triggers.Remove(id);
@@ -153,7 +154,7 @@ namespace UnityEngine
         internal override void OnCloned()
         {
             states = new List<State>(states);
-            transitions = new List<KeyValuePair<int, State>>(transitions);
+            transitions = new List<(int, State, string[])>(transitions);
             floats = new Dictionary<int, float>(floats);
             ints = new Dictionary<int, int>(ints);
             bools = new Dictionary<int, bool>(bools);
@@ -197,10 +198,10 @@ namespace UnityEngine
             {
                 foreach (int trigger in triggers.ToArray())
                 {
-                    var t = transitions.FirstOrDefault(p => p.Key == trigger && p.Value != null);
-                    if (t.Value == null) continue;
+                    var t = transitions.FirstOrDefault(p => p.trigger == trigger && p.to != null && (p.from.Length == 0 || p.from.Contains(current.name)));
+                    if (t.to == null) continue;
                     triggers.Remove(trigger);
-                    pending = t.Value;
+                    pending = t.to;
                     pendingTime = 0f;
                     break;
                 }

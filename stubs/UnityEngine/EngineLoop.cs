@@ -42,6 +42,9 @@ namespace UnityEngine
             inFrame = true;
             try
             {
+                // A Destroy asked for between frames (by a typed command's handler, the input of the frame just shown) is
+                // done before this frame's scripts run, as Unity does it right after the Update loop that handled the input.
+                RunDestroys();
                 frameCount++;
                 unscaledDeltaTime = frameStep;
                 deltaTime = frameStep * timeScale;
