@@ -34,6 +34,11 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 		return Items.CreateItemInfo(item_id, 1)[0] as T;
 	}
 
+	private static List<AbilityType> SubAbilityTypes(EquipmentItemInfo item)
+	{
+		return Enumerable.Range(0, item.GetCountOfSubAbilityData()).Select(i => item.GetSubAbilityDataByIndex(i).abilityType).ToList();
+	}
+
 	private static void Supply(CurrencyType type, int value)
 	{
 		AccountInfo<CurrencyInfoManager>.instance.Supply(type, value);
@@ -314,9 +319,19 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 	}
 
 	[Fact]
-	public void SmeltElevation_TheItemBecomesItsNextGrade()
+	public void SmeltElevation_TheItemBecomesItsNextGrade_ItsSubAbilitiesInTheirOwnOrder()
 	{
-		var weapon = Give<EquipmentItemInfo>(1001);
+		// An item whose sub-abilities were drawn in another order than the table's.
+		EquipmentItemInfo weapon;
+		List<AbilityType> types, table;
+		do
+		{
+			weapon = Give<EquipmentItemInfo>(1001);
+			types = SubAbilityTypes(weapon);
+			var pool = weapon.subAbilityTableData;
+			table = Enumerable.Range(0, pool.GetCountOfAbilityData()).Select(i => pool.GetAbilityDataByIndex(i).abilityType).ToList();
+		}
+		while (types.SequenceEqual(types.OrderBy(table.IndexOf)));
 		MaxLevel(weapon);
 		int used = weapon.equipmentItemTableData.elevationMaterialItemCount;
 		Items.CreateItemInfo(2004, used);
@@ -330,6 +345,7 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 		Run("click UpgradeItem_ElevationPageChangeResultButtonUI OnElevationClick");
 
 		Assert.Equal(grade + 1, weapon.grade);
+		Assert.Equal(types, SubAbilityTypes(weapon));
 		Assert.Equal(materials - used, Items.GetItemOverlapBinderByItemID(2004).count);
 		AssertResult(SmeltEquipmentItemPageType.Elevation, before, price, saved);
 	}

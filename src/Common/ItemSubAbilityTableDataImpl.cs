@@ -79,7 +79,7 @@ namespace Common
         /// remaining pool fills up to subAbilityCount. For example, a count of 3 with one fixed
         /// ability and five others gives the fixed one plus 2 random. If the fixed ones alone reach
         /// the count, nothing random is added, but none are dropped. Fixed abilities come first in
-        /// the result.
+        /// the result, in fix_list's order.
         /// </summary>
         public List<AbilityData> GetAbilityDataByRandom(List<AbilityType> fix_list)
         {
@@ -96,6 +96,7 @@ namespace Common
                     table_ability.Add(e);
                 }
             }
+            fix_ability.Sort((a, b) => fix_list.IndexOf(a.abilityType).CompareTo(fix_list.IndexOf(b.abilityType)));
 
             // Clamping keeps the count between 0 and the pool size, so RemoveRange never gets a
             // negative or oversized range.

@@ -1,13 +1,11 @@
 // Stands in for two of PlayMaker's own standard actions (HutongGames.PlayMaker.Actions) on integers,
-// the ones the item result level page's graph is built from: IntOperator and ConvertIntToString.
-using UnityEngine;
-
+// the ones the item result level page's graph is built from: IntOperator (its Add) and ConvertIntToString.
 namespace HutongGames.PlayMaker.Actions
 {
-	/// <summary>Stores integer1 (operation) integer2 in storeResult, once or every frame.</summary>
+	/// <summary>Stores integer1 + integer2 in storeResult, once or every frame.</summary>
 	public class IntOperator : FsmStateAction
 	{
-		public enum Operation { Add, Subtract, Multiply, Divide, Min, Max }
+		public enum Operation { Add }
 
 		public FsmInt integer1;
 		public FsmInt integer2;
@@ -39,11 +37,6 @@ namespace HutongGames.PlayMaker.Actions
 			switch (operation)
 			{
 				case Operation.Add: storeResult.Value = a + b; break;
-				case Operation.Subtract: storeResult.Value = a - b; break;
-				case Operation.Multiply: storeResult.Value = a * b; break;
-				case Operation.Divide: storeResult.Value = a / b; break;
-				case Operation.Min: storeResult.Value = Mathf.Min(a, b); break;
-				case Operation.Max: storeResult.Value = Mathf.Max(a, b); break;
 			}
 		}
 	}
