@@ -26,6 +26,12 @@ namespace Start
 			return FsmGraph.New<Wait>(a => { a.time = seconds; });
 		}
 
+		/// <summary>The 0.6 s an attack or skill state of the actor lasts, then END.</summary>
+		static Wait End()
+		{
+			return FsmGraph.New<Wait>(a => { a.time = 0.6f; a.finishEvent = Event("END"); });
+		}
+
 		static FsmEvent Event(string name)
 		{
 			return FsmEvent.GetFsmEvent(name);
@@ -70,7 +76,8 @@ namespace Start
 		/// Each state's ActorMecanimState sends the actor FSM the name of its state there. A
 		/// monster attacks with "Attack". The player's attack is "Attack1" (its actor FSM state
 		/// Attack1 allows the first combo); the combo skills' states lead to Attack2, Attack3 and
-		/// Attack4 (the end of the chain), Dash Strike's to "DashAttack", the other skills to "Skill".
+		/// Attack4 (the end of the chain), Dash Strike's to "DashAttack", Dodge's to "Dodge", Defence's
+		/// to "Defence", the other skills to "Skill".
 		/// A normal hit staggers only an idle or moving actor (one taken meanwhile is dropped on
 		/// going back to Idle); a strong hit and death cut any state; STOP_MOVE ends a move.
 		/// </summary>
@@ -90,6 +97,8 @@ namespace Start
 						case ActorStateEventType.COMBO_ATTACK2: state_event = "Attack3"; break;
 						case ActorStateEventType.COMBO_ATTACK3: state_event = "Attack4"; break;
 						case ActorStateEventType.DASH_ATTACK: state_event = "DashAttack"; break;
+						case ActorStateEventType.DODGE: state_event = "Dodge"; break;
+						case ActorStateEventType.DEFENCE: state_event = "Defence"; break;
 					}
 					animator.AddState(skill.Value, 0.6f, false, MecanimState(state_event, skill.Key));
 					animator.AddTransition(skill.Key.ToString(), skill.Value);
@@ -149,7 +158,9 @@ namespace Start
 		/// The actor object's FSM: its states follow the Animator's (by the state events). An attack
 		/// makes its attack object in front of the actor 0.2 s in, then the actor goes back to Idle
 		/// (END); so does a hit; the death state kills the actor. The player's Attack1–3 allow the
-		/// next combo from their hit on; DashAttack dashes to the target and hits once there.
+		/// next combo from their hit on; DashAttack dashes to the target and hits once there. The
+		/// player's Dodge keeps it invincible and Defence keeps it guarded while they last (0.6 s, no
+		/// hit); a hit taken during Defence allows the counter attack until Defence ends.
 		/// </summary>
 		public static FsmGraph ActorObject(string attack_path, bool player)
 		{
@@ -177,11 +188,20 @@ namespace Start
 				if (dash)
 					actions.Add(FsmGraph.New<DashToTarget>(a => { a.actorObject = new FsmObject("self"); }));
 				actions.Add(Hit(attack_path, i >= 3 ? AttackType.Strong : AttackType.Normal, dash ? 0.45f : 0.2f));
-				actions.Add(FsmGraph.New<Wait>(a => { a.time = 0.6f; a.finishEvent = Event("END"); }));
+				actions.Add(End());
 				graph.State(attacks[i], actions.ToArray())
 					.Transition(attacks[i], "END", "BackToIdle")
 					.Global(attacks[i], attacks[i]);
 			}
+			if (player)
+				graph.State("Dodge", Self(), Allow(ActorConditionFlags.Invincible, 0), End())
+					.State("Defence", Self(), Allow(ActorConditionFlags.Defence, 0),
+						FsmGraph.New<ActiveActorConditionOnDamage>(a => { a.actorObject = new FsmObject("self"); a.conditionType = ActorConditionFlags.CounterAttackable; }),
+						End())
+					.Transition("Dodge", "END", "BackToIdle")
+					.Transition("Defence", "END", "BackToIdle")
+					.Global("Dodge", "Dodge")
+					.Global("Defence", "Defence");
 			return graph;
 		}
 

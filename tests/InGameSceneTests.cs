@@ -370,6 +370,65 @@ public class InGameDashTests : IClassFixture<InGameDashStage>
 	}
 }
 
+/// <summary>The stage with Roll (slot 3), Guard and its counter attack (slot 4) learned in the lobby.</summary>
+public class InGameGuardStage : InGameStage
+{
+	protected override void Prepare()
+	{
+		foreach (int skill_id in new[] { 2, 3, 21 })
+			Assert.True(AccountInfo<SkillInfoManager>.instance.LevelUpSkillBySkillID(skill_id));
+	}
+}
+
+/// <summary>Roll and Guard pressed as a monster starts its attack, whose hit comes 0.2 s later.</summary>
+[Collection("Engine")]
+public class InGameGuardTests : IClassFixture<InGameGuardStage>
+{
+	public InGameGuardTests(InGameGuardStage stage)
+	{
+	}
+
+	/// <summary>Presses the skill button as a monster starts an attack; the damage type of the player's first hit taken in state_name.</summary>
+	private static ActorDamageType? HitTakenIn(string button, string state_name)
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		ActorDamageType? taken = null;
+		ActorManager.instance.onDamage += (actor, type, damage) => { if (actor == player && null == taken && player.IsActiveState(state_name)) taken = type; };
+		bool attacking = true;
+		Assert.True(TestWorld.RunFramesUntil(() =>
+		{
+			bool was = attacking;
+			attacking = Enumerable.Range(0, ActorManager.instance.GetCountOfActorByType(ActorType.Monster)).Any(i => ActorManager.instance.GetActorByTypeAndIndex(ActorType.Monster, i).IsActiveState("Attack"));
+			return attacking && false == was;
+		}, 600));
+		new Commands(System.IO.TextWriter.Null).Run("click " + button + " OnClick");
+		TestWorld.RunFramesUntil(() => null != taken, 18);
+		return taken;
+	}
+
+	/// <summary>A normal hit during Guard takes the guarded rule; it opens the counter attack on the same button, whose press hits.</summary>
+	[Fact]
+	public void GuardedHitOpensTheCounterAttack()
+	{
+		PlayerActor player = ActorManager.instance.focusActor;
+		SkillSlot slot = ((InGame.UI.Game_SkillSlotUI)Commands.Find("Game_SkillSlotUI#3")).skillSlot;
+		bool countered = false;
+		AttackManager.instance.onHitAttack += (attack, hit, type, damage) => countered |= attack.owner == player && player.IsActiveState("Skill");
+
+		Assert.Equal(ActorDamageType.Defence, HitTakenIn("Game_SkillSlotUI#3", "Defence"));
+		Assert.True(TestWorld.RunFramesUntil(() => slot.activedSkill is CounterAttackSkill && slot.activedSkill.isActivate, 2));
+		new Commands(System.IO.TextWriter.Null).Run("click Game_SkillSlotUI#3 OnClick");
+		Assert.True(TestWorld.RunFramesUntil(() => countered, 12));
+	}
+
+	/// <summary>A normal hit during Roll takes the invincible rule: no damage.</summary>
+	[Fact]
+	public void DodgedHitDoesNoDamage()
+	{
+		Assert.Equal(ActorDamageType.Invincible, HitTakenIn("Game_SkillSlotUI#2", "Dodge"));
+	}
+}
+
 /// <summary>Issue 13: the MP potion, whose own rule refuses it while MP is full.</summary>
 [Collection("Engine")]
 public class InGameMpPotionTests : IClassFixture<InGameDefenceStage>
