@@ -24,8 +24,8 @@ namespace Start
 	///   have two);
 	/// - a list of a page or content base type, one child of each concrete kind derived from it
 	///   (the smelting pages and the result pages in SmeltEquipmentItemPageType order);
-	/// - the inventory pages, one an ItemInventoryType; the elixirs, one an elixir of the table;
-	///   rows of a scroll list, Rows of PerRow slots; any other list, Texts children.
+	/// - the inventory pages, one an ItemInventoryType; the elixirs and the skills, one a row of
+	///   their table; rows of a scroll list, Rows of PerRow slots; any other list, Texts children.
 	/// Children of a list whose owner has a UIWrapContent go under it, named in index order.
 	/// </summary>
 	public static class OutGameScreens
@@ -157,7 +157,9 @@ namespace Start
 			if (typeof(Avatar_InventoryPageListItemUI) == item_type)
 				count = (int)ItemInventoryType.Max;
 			else if (typeof(Elixir_ElixirListItemUI) == item_type)
-				count = ElixirCount();
+				count = TableRows("elixir");
+			else if (typeof(Skill_SkillInfoListItemUI) == item_type)
+				count = TableRows("skill");
 			else if (field_name.StartsWith("group_", StringComparison.Ordinal))
 				count = Rows;
 			else if (item_type.Name.EndsWith("GroupUI", StringComparison.Ordinal) || owner.GetType().Name.EndsWith("GroupUI", StringComparison.Ordinal))
@@ -168,15 +170,16 @@ namespace Start
 		}
 
 		/// <summary>
-		/// One elixir item an elixir of the table (the list refreshes every item it holds, so it
-		/// holds no more than the slot's elixirs).
+		/// One item a row of the table: the elixir list refreshes every item it holds, so it holds
+		/// no more than the slot's elixirs; the skill list can't be scrolled here, so it holds them all.
 		/// </summary>
-		static int ElixirCount()
+		static int TableRows(string name)
 		{
-			var table = Resources.Load<TextAsset>("Table/elixir");
+			var table = Resources.Load<TextAsset>("Table/" + name);
 			string text = null == table ? string.Empty : table.text;
+			string row = "<" + name + "_data";
 			int count = 0;
-			for (int at = text.IndexOf("<elixir_data", StringComparison.Ordinal); at >= 0; at = text.IndexOf("<elixir_data", at + 1, StringComparison.Ordinal))
+			for (int at = text.IndexOf(row, StringComparison.Ordinal); at >= 0; at = text.IndexOf(row, at + 1, StringComparison.Ordinal))
 				++count;
 			return count;
 		}

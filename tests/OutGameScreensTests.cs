@@ -573,10 +573,12 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 	public void Skill_LevelUp_OnlyWhenUnlockedAndThePointsSuffice()
 	{
 		var avatar = AccountInfo<AvatarInfoManager>.instance.selectedAvatarInfo;
-		var skill = AccountInfo<SkillInfoManager>.instance.GetSkillInfoByIndex(0);
+		// The list's last skill, as its own row picks it.
+		int last = AccountInfo<SkillInfoManager>.instance.GetCountOfSkill() - 1;
+		var skill = AccountInfo<SkillInfoManager>.instance.GetSkillInfoByIndex(last);
 		int level = skill.level;
 		Run("click LobbyState OnChangeStateByFSMType Skill");
-		Run("click Skill_SkillInfoListItemUI OnChangePageClick");
+		Run("click Skill_SkillInfoListItemUI#" + last + " OnChangePageClick");
 		Assert.True(skill.GetNextSkillLevelData().IsUnLock(avatar.level));
 
 		// Unlocked, but no skill point: the code's message, nothing paid.

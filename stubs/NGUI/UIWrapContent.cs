@@ -87,9 +87,11 @@ public class UIWrapContent : MonoBehaviour
         if (mChildren.Count == 0) return;
         float extents = itemSize * mChildren.Count * 0.5f;
         float span = extents * 2f;
-        // The visible center, in this object's space: the scroll view moves its content against the panel.
+        // The visible center, in this object's space: the panel's view starts at the first item and
+        // spans the children; the scroll view moves its content against the panel.
         Vector3 scrollPos = mScroll != null ? mScroll.transform.localPosition : Vector3.zero;
-        float center = mHorizontal ? -scrollPos.x : -scrollPos.y;
+        float first = (mChildren.Count - 1) * itemSize * 0.5f;
+        float center = mHorizontal ? first - scrollPos.x : -first - scrollPos.y;
 
         for (int i = 0; i < mChildren.Count; ++i)
         {
