@@ -388,12 +388,15 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 	{
 	}
 
+	/// <summary>The HP that the player's hit taken in HitTakenIn took (its damage, as Damage subtracts it).</summary>
+	private static int hp_taken_;
+
 	/// <summary>Presses the skill button as a monster starts an attack; the damage type of the player's first hit taken in state_name.</summary>
 	private static ActorDamageType? HitTakenIn(string button, string state_name)
 	{
 		PlayerActor player = ActorManager.instance.focusActor;
 		ActorDamageType? taken = null;
-		ActorManager.instance.onDamage += (actor, type, damage) => { if (actor == player && null == taken && player.IsActiveState(state_name)) taken = type; };
+		ActorManager.instance.onDamage += (actor, type, damage) => { if (actor == player && null == taken && player.IsActiveState(state_name)) { taken = type; hp_taken_ = (int)damage; } };
 		bool attacking = true;
 		Assert.True(TestWorld.RunFramesUntil(() =>
 		{
@@ -406,7 +409,7 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 		return taken;
 	}
 
-	/// <summary>A normal hit during Guard takes the guarded rule; it opens the counter attack on the same button, whose press hits.</summary>
+	/// <summary>A normal hit during Guard takes the guarded rule, which takes HP and gives none back; it opens the counter attack on the same button, whose press hits.</summary>
 	[Fact]
 	public void GuardedHitOpensTheCounterAttack()
 	{
@@ -416,6 +419,8 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 		AttackManager.instance.onHitAttack += (attack, hit, type, damage) => countered |= attack.owner == player && player.IsActiveState("Skill");
 
 		Assert.Equal(ActorDamageType.Defence, HitTakenIn("Game_SkillSlotUI#3", "Defence"));
+		Assert.True(0 <= hp_taken_, "the guarded hit gave the player HP: " + -hp_taken_);
+		Assert.True(player.ability.hp <= player.ability.maxHp);
 		Assert.True(TestWorld.RunFramesUntil(() => slot.activedSkill is CounterAttackSkill && slot.activedSkill.isActivate, 2));
 		new Commands(System.IO.TextWriter.Null).Run("click Game_SkillSlotUI#3 OnClick");
 		Assert.True(TestWorld.RunFramesUntil(() => countered, 12));
