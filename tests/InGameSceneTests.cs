@@ -388,15 +388,16 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 	{
 	}
 
-	/// <summary>The HP that the player's hit taken in HitTakenIn took (its damage, as Damage subtracts it).</summary>
-	private static int hp_taken_;
-
-	/// <summary>Presses the skill button as a monster starts an attack; the damage type of the player's first hit taken in state_name.</summary>
-	private static ActorDamageType? HitTakenIn(string button, string state_name)
+	/// <summary>
+	/// Presses the skill button as a monster starts an attack; the damage type of the player's first hit taken in
+	/// state_name, and the HP that it took (its damage, as Damage subtracts it).
+	/// </summary>
+	private static (ActorDamageType? type, int hp_taken) HitTakenIn(string button, string state_name)
 	{
 		PlayerActor player = ActorManager.instance.focusActor;
 		ActorDamageType? taken = null;
-		ActorManager.instance.onDamage += (actor, type, damage) => { if (actor == player && null == taken && player.IsActiveState(state_name)) { taken = type; hp_taken_ = (int)damage; } };
+		int hp_taken = 0;
+		ActorManager.instance.onDamage += (actor, type, damage) => { if (actor == player && null == taken && player.IsActiveState(state_name)) { taken = type; hp_taken = (int)damage; } };
 		bool attacking = true;
 		Assert.True(TestWorld.RunFramesUntil(() =>
 		{
@@ -406,7 +407,7 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 		}, 600));
 		new Commands(System.IO.TextWriter.Null).Run("click " + button + " OnClick");
 		TestWorld.RunFramesUntil(() => null != taken, 18);
-		return taken;
+		return (taken, hp_taken);
 	}
 
 	/// <summary>A normal hit during Guard takes the guarded rule, which takes HP and gives none back; it opens the counter attack on the same button, whose press hits.</summary>
@@ -418,8 +419,9 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 		bool countered = false;
 		AttackManager.instance.onHitAttack += (attack, hit, type, damage) => countered |= attack.owner == player && player.IsActiveState("Skill");
 
-		Assert.Equal(ActorDamageType.Defence, HitTakenIn("Game_SkillSlotUI#3", "Defence"));
-		Assert.True(0 <= hp_taken_, "the guarded hit gave the player HP: " + -hp_taken_);
+		var (type, hp_taken) = HitTakenIn("Game_SkillSlotUI#3", "Defence");
+		Assert.Equal(ActorDamageType.Defence, type);
+		Assert.True(0 <= hp_taken, "the guarded hit gave the player HP: " + -hp_taken);
 		Assert.True(player.ability.hp <= player.ability.maxHp);
 		Assert.True(TestWorld.RunFramesUntil(() => slot.activedSkill is CounterAttackSkill && slot.activedSkill.isActivate, 2));
 		new Commands(System.IO.TextWriter.Null).Run("click Game_SkillSlotUI#3 OnClick");
@@ -430,7 +432,7 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 	[Fact]
 	public void DodgedHitDoesNoDamage()
 	{
-		Assert.Equal(ActorDamageType.Invincible, HitTakenIn("Game_SkillSlotUI#2", "Dodge"));
+		Assert.Equal(ActorDamageType.Invincible, HitTakenIn("Game_SkillSlotUI#2", "Dodge").type);
 	}
 }
 
