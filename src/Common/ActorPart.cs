@@ -160,6 +160,8 @@ namespace Common
 
 		public void ChangeMaterial(Material material)
 		{
+			ResetCachedValues();
+
 			if(null != part1_renderer_)
 			{
 				// Assigning sharedMaterial swaps the whole material, so shader values set earlier
@@ -174,6 +176,8 @@ namespace Common
 
 		public void ChangeMaterialToDefault()
 		{
+			ResetCachedValues();
+
 			if(null != part1_renderer_)
 			{
 				part1_renderer_.sharedMaterial = default_part1_material_;
@@ -191,8 +195,8 @@ namespace Common
 				return;
 			}
 
-			// Skips the material write when the value has not changed; the cache starts at 0, so a
-			// first call with 0 writes nothing.
+			// Skips the material write when the value has not changed; the cache is cleared whenever
+			// the model or material changes, so the next call always writes.
 			if(part1_height_ != height)
 			{
 				// Renderer.material, not sharedMaterial, so the asset other actors share is left
@@ -309,6 +313,8 @@ namespace Common
 		/// </summary>
 		private void DefaultSetMaterial()
 		{
+			ResetCachedValues();
+
 			if(null != part1Object)
 			{
 				part1_renderer_ = part1Object.GetComponent<Renderer>();
@@ -320,6 +326,16 @@ namespace Common
 				part2_renderer_ = part2Object.GetComponent<Renderer>();
 				default_part2_material_ = part2_renderer_.sharedMaterial;
 			}
+		}
+
+		private void ResetCachedValues()
+		{
+			part1_height_ = float.NaN;
+			part2_height_ = float.NaN;
+			part1_dissolve_rate_ = float.NaN;
+			part2_dissolve_rate_ = float.NaN;
+			part1_blend_rate_ = float.NaN;
+			part2_blend_rate_ = float.NaN;
 		}
 
 		private EquipmentItemInfo item_info_;
