@@ -20,7 +20,7 @@ namespace Common
 
 		public override bool isTestMode { get { return test_mode_; } }
 
-		public AdColonyData adData { get { return aos_data_; } }
+		public AdColonyData adData { get { return (RuntimePlatform.IPhonePlayer == Application.platform) ? ios_data_ : aos_data_; } }
 
 		public bool isInvalidAdData { get { return string.IsNullOrEmpty(adData.appID); } }
 		public bool isRequestable { get { return is_requestable_; } }
@@ -106,7 +106,7 @@ namespace Common
 
 		private void RequestAD()
 		{
-			Ads.RequestInterstitialAd(aos_data_.zoneID, null);
+			Ads.RequestInterstitialAd(adData.zoneID, null);
 		}
 
 		private void PlayAD()
