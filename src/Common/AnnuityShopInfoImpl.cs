@@ -52,7 +52,8 @@ namespace Common
 		public override bool HasGainable ()
 		{
 			// Delegates to the quest group, which is null when no unlock item resolves.
-			return questInfoGroup.HasGainable ();
+			QuestInfoGroup group = questInfoGroup;
+			return group != null && group.HasGainable ();
 		}
 		//member value ==============
 
