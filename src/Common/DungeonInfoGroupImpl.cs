@@ -45,6 +45,7 @@ namespace Common
             info_list_.Clear();
             info_dict_.Clear();
             selected_dungeon_info_ = null;
+            last_clear_dungeon_info_ = null;
         }
 
         public virtual void MoveFrame() {}
