@@ -104,20 +104,22 @@ namespace Common
 
 		/// <summary>
 		/// Fraction of the current level's bar that is filled. For example, with absoluteMinExp
-		/// 100, absolute exp 150 and absoluteMaxExp 200, the rate is 50 / 200 = 0.25.
+		/// 100, absolute exp 150 and absoluteMaxExp 200, the rate is 50 / 100 = 0.5.
 		/// </summary>
 		public float						relativeExpRate
 		{
 			get
 			{
-				// A zero absoluteMaxExp or a max-level gem reads as a full bar, which also keeps
+				int level_width = levelTableData.absoluteMaxExp - levelTableData.absoluteMinExp;
+
+				// A zero-width level or a max-level gem reads as a full bar, which also keeps
 				// the division from dividing by zero.
-				if (0 == levelTableData.absoluteMaxExp || isMaxLevel)
+				if (0 == level_width || isMaxLevel)
 				{
 					return 1.0f;
 				}
 
-				return (relativeExp / (float)levelTableData.absoluteMaxExp);
+				return (relativeExp / (float)level_width);
 			}
 		}
 
