@@ -128,12 +128,13 @@ namespace Common
 				{
 					find_data = new AbilityData();
 					find_data.abilityType = ability_data.abilityType;
-					find_data.value = ability_data.value;
+					find_data.value = 0;
 
 					ability_data_dict_.Add(find_data.abilityType, find_data);
 				}
 
 				find_data.value += ability_data.value;
+				ability_data_dict_[find_data.abilityType] = find_data;
 			}
 
 			// The list keeps every entry in input order, duplicates included; the dictionary holds
