@@ -244,6 +244,9 @@ public class CommonTests
         int equipment_id = equipment_ids[0];
         Assert.NotNull(inventory.nextInventoryLevelData);
 
+        // The last free slot takes one more full stack of elevation stones (999 a stack).
+        items.CreateItemInfo(equipment_id, inventory.leftSlotCount - 1);
+        Assert.True(items.IsCreatableItem(2004, items.GetItemOverlapBinderByItemID(2004).leftOverlapCount + 999));
         items.CreateItemInfo(equipment_id, inventory.leftSlotCount);
         Assert.True(inventory.isMaxCount);
         Assert.False(items.IsCreatableItem(equipment_id, 1));

@@ -90,7 +90,7 @@ namespace Common {
             if(leftOverlapCount >= count) { return 0; }
 
             // 10개가 필요한데 4개가 남았다면 1~3번째 (0~2)는 완성돼있고, 4~6(3~5), 7~9(6~8)은 미완성이니 생성해줘야함.
-            return (count - leftOverlapCount) / itemTableData.maxOverlapCount + 1; 
+            return (count - leftOverlapCount + itemTableData.maxOverlapCount - 1) / itemTableData.maxOverlapCount; 
         }
         //------------------------------------------------------------
         public bool IsConsumable(int count) {
@@ -146,6 +146,7 @@ namespace Common {
 			foreach (ItemInfoImpl e in remove_info_list) {
                 owner_.RemoveItemInfoByUID(e.uniqueID);
 			}
+			if (onConsume != null) { onConsume(this, count); }
 			return true;
 		}
         //============================================================
