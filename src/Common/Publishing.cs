@@ -44,11 +44,11 @@ namespace Common
                 info = build.ToString();
             }
             
-            // Title and body are put into the mailto link without escaping, so characters such as
-            // & or ? in them change how the link is read.
+            // Title and body are escaped before they are put into the mailto link, so characters such as
+            // & or ? in them stay part of the text.
             Application.OpenURL(@"mailto:" + @"dev@" + @"studio" + @".example" + 
-                                @"?subject=" + title + 
-                                @"&body=" + info + "\n" + messsage);
+                                @"?subject=" + System.Uri.EscapeDataString(title ?? string.Empty) + 
+                                @"&body=" + System.Uri.EscapeDataString(info + "\n" + messsage));
         }
     }
     // =============================================
