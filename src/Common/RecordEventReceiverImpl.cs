@@ -25,10 +25,10 @@ namespace Common
 			AccountInfo<DungeonInfoManager>.instance.dailyDungeonInfoGroup.onClearStage				+= OnClearStageReceive;
 			AccountInfo<DungeonInfoManager>.instance.infinityDungeonInfoGroup.onClearStage			+= OnClearStageReceive;
 
-			AccountInfo<ItemInfoManager>.instance.smelter.onTryEnhanceUp-= OnTryEnhanceUpReceive;
-			AccountInfo<ItemInfoManager>.instance.smelter.onSuccessEnhanceUp-= OnSuccessEnhanceUpReceive;
-			AccountInfo<ItemInfoManager>.instance.smelter.onFailEnhanceUp-= OnFailEnhanceUpReceive;
-			AccountInfo<ItemInfoManager>.instance.smelter.onElevation-= OnElevationReceive;
+			AccountInfo<ItemInfoManager>.instance.smelter.onTryEnhanceUp+= OnTryEnhanceUpReceive;
+			AccountInfo<ItemInfoManager>.instance.smelter.onSuccessEnhanceUp+= OnSuccessEnhanceUpReceive;
+			AccountInfo<ItemInfoManager>.instance.smelter.onFailEnhanceUp+= OnFailEnhanceUpReceive;
+			AccountInfo<ItemInfoManager>.instance.smelter.onElevation+= OnElevationReceive;
 
 			AccountInfo<CurrencyInfoManager>.instance.onConsume						+= OnConsumeCurrencyReceive;
 			AccountInfo<CurrencyInfoManager>.instance.onSupply						+= OnSupplyCurrencyReceive;
