@@ -219,7 +219,7 @@ namespace Common
 					info_dict_.Add (info.uniqueID, info);
 				}
 			}
-			return false;
+			return true;
 		}
 
 		public override void DefaultSetting ()
