@@ -70,7 +70,12 @@ public class SocialManager : MonoSingleton<SocialManager>
 		// ̹ α ִ.
 		if (isLogin)
 		{
-			// Already signed in: returns without invoking on_result.
+			// Already signed in: reports success without authenticating again.
+			if (null != on_result)
+			{
+				on_result(true);
+			}
+
 			return;
 		}
 
