@@ -129,23 +129,25 @@ namespace Common.UI
 		public void OnOKClick()
 		{
 			// key_ always matches here, so a click closes the box whatever key opened it. Handlers
-			// added while the callback runs are also removed by ResetCallback below.
+			// are cleared before the callback runs, so handlers it adds stay for the next box.
 			End (key_);
 
-			if (onOKOnce != null)
-				onOKOnce ();
-
+			OnOK ok = onOKOnce;
 			ResetCallback ();
+
+			if (ok != null)
+				ok ();
 		}
 
 		public void OnCancelClick()
 		{
 			End (key_);
 
-			if (onCancelOnce != null) 
-				onCancelOnce ();
-
+			OnCancel cancel = onCancelOnce;
 			ResetCallback ();
+
+			if (cancel != null) 
+				cancel ();
 		}
 
         private void ResetCallback()
