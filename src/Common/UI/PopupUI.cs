@@ -76,7 +76,7 @@ namespace Common.UI
         /// </summary>
         public void MoveFrame()
         {
-            foreach (POPUP_UI popup_ui in opened_popup_ui_list_)
+            foreach (POPUP_UI popup_ui in opened_popup_ui_list_.ToArray())
             {
                 popup_ui.MoveFrame();
             }
