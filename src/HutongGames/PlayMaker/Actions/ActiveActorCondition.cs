@@ -55,7 +55,9 @@ namespace HutongGames.PlayMaker.Actions {
 			// Expiry deactivates the condition and clears actor_, so OnExit does not deactivate it
 			// a second time.
 			if(true == check_duration_ && 0.0f != duration.Value && duration.Value <= timer_) {
-				actor_.DeactiveCondition(conditionType);
+				if(null != actor_) {
+					actor_.DeactiveCondition(conditionType);
+				}
 				actor_ = null;
 				Finish();
 			}
