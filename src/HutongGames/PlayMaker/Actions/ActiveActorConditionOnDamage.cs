@@ -35,8 +35,7 @@ namespace HutongGames.PlayMaker.Actions {
 
 		public override void OnUpdate() {
 			timer_ += UnityEngine.Time.deltaTime;
-			// timer_ is not reset on damage, so duration counts from state entry rather than from
-			// the hit.
+			// timer_ is reset on the activating hit, so duration counts from the hit.
 			if(true == check_duration_ && 0.0f != duration.Value && duration.Value <= timer_) {
 				actor_.DeactiveCondition(conditionType);
 				actor_ = null;
@@ -86,6 +85,7 @@ namespace HutongGames.PlayMaker.Actions {
 			// Only the first matching hit activates the condition. Later hits are ignored.
 			if(false == check_duration_) {
 				actor_.ActiveCondition(conditionType);
+				timer_ = 0.0f;
 				check_duration_ = true;
 			}
 		}
