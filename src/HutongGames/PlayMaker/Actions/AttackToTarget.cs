@@ -28,6 +28,11 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             CacheActor();
+            if (actor_ == null)
+            {
+                Finish();
+                return;
+            }
 
             // Only idle or move may switch to attack right away; any other state waits for the
             // animator to report idle.
