@@ -35,6 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter ()
 		{
+			timer_ = 0.0f;
 			// Unlike the other actions, only a delay of 0 or less checks on enter.
 			if (0.0 >= delay.Value)
 			{
