@@ -13,6 +13,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		private float timer_;
 		private float backup_scale_;
+		private bool paused_;
 
         public GamePause()
         {
@@ -43,18 +44,20 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnExit()
 		{
-			if(restoreOnExit)
+			if(restoreOnExit && paused_)
 			{
 				// This restores the scale saved at pause time.
 				Time.timeScale = backup_scale_;
 			}
 
 			timer_ = 0;
+			paused_ = false;
 		}
 
 		private void DoPause()
 		{
 			backup_scale_ = Time.timeScale;
+			paused_ = true;
 
 			Time.timeScale = 0;
 		}
