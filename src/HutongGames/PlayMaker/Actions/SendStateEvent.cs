@@ -67,6 +67,8 @@ namespace HutongGames.PlayMaker.Actions {
             if (0.0f >= delay.Value) {
                 DoChangeActorState();
 
+                check_timeout_ = true;
+
                 if (false == recvResultEvent.Value) {
                     Finish();
                 }
