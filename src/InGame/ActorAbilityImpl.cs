@@ -334,7 +334,7 @@ namespace InGame
 		// 能力値取得.
 		public double GetAbility( ActorAbilityType ability_type )
 		{
-			// Types with no case, including DashSpeed, fall through to default and return 0.
+			// Types with no case fall through to default and return 0.
 			double ability = 0.0f;
 
 			switch( ability_type )
@@ -360,6 +360,7 @@ namespace InGame
 				case ActorAbilityType.FixedDefence:					{ ability = fixedDefence;				break; }
 				case ActorAbilityType.FixedDefenceRate:				{ ability = fixedDefenceRate;			break; }
 				case ActorAbilityType.MoveSpeed:					{ ability = moveSpeed;					break; }
+				case ActorAbilityType.DashSpeed:					{ ability = dashSpeed;					break; }
 				case ActorAbilityType.AttackSpeed:					{ ability = attackSpeed;				break; }
 				case ActorAbilityType.AttackRange:					{ ability = attackRange;				break; }
 				case ActorAbilityType.PerceptionRange:				{ ability = perceptionRange;			break; }
