@@ -317,6 +317,7 @@ namespace InGame
             ActorImpl actor = null;
             if (actor_dict_.TryGetValue(unique_id, out actor))
             {
+                unlive_actor_list_.Remove(actor);
                 actor.InitLiveActor();
                 live_actor_list_.Add(actor);
                 return true;
@@ -451,10 +452,12 @@ namespace InGame
         //ランダムに生きているアクターを取得
         public Actor FindLiveActorByRandom(ActorType actor_type)
         {
-            // Random.Range with ints never returns the upper bound. An empty live list gives 0, so
-            // the result is null. The actor_type argument plays no part in the choice.
-            int index = Random.Range(0, live_actor_list_.Count);
-            return GetLiveActorByIndex(index);
+            // Random.Range with ints never returns the upper bound. An empty candidate list gives 0,
+            // so the result is null. Only live actors of actor_type are candidates; ActorType.All
+            // matches any live actor.
+            List<ActorImpl> actor_list = live_actor_list_.FindAll(v => (ActorType.All == actor_type) || (actor_type == v.actorType));
+            int index = Random.Range(0, actor_list.Count);
+            return (index < actor_list.Count) ? actor_list[index] : null;
         }
 
         //プレイヤーアクターを生成
