@@ -189,7 +189,7 @@ namespace InGame
 
         private Dictionary<ActorType, List<int>> CollectGroupIDDictionary()
         {
-            // Each type gets one group id entry per spawn point, in list order.
+            // Each type gets one entry per distinct group id, in order of first appearance in the list.
             Dictionary<ActorType, List<int>> group_id_dict = new Dictionary<ActorType, List<int>>();
             foreach(var point in spawn_point_list_)
             {
@@ -199,7 +199,8 @@ namespace InGame
                 if(false == group_id_dict.ContainsKey(point.actorType))
                     group_id_dict.Add(point.actorType, new List<int>());
 
-                group_id_dict[point.actorType].Add(point.groupID);
+                if(false == group_id_dict[point.actorType].Contains(point.groupID))
+                    group_id_dict[point.actorType].Add(point.groupID);
             }
 
             return group_id_dict;
