@@ -19,11 +19,12 @@ namespace InGame
         private MonsterTableData monster_data_;
         private MonsterLevelTableDataGroup monster_level_data_group_;
         private MonsterLevelTableData monster_level_data_;
+        private MonsterLevelTableDataGroup monster_level_data_source_group_;
 
         //-- property -------------------------------------------------------------.
         #region Propety
         #region MonsterActor
-        public int monsterID { get { return monster_id_; } set { monster_id_ = value; } }
+        public int monsterID { get { return monster_id_; } set { monster_id_ = value; battle_power_ = 0.0; } }
         /// <summary>
         /// This and the properties below reload the table row whenever the cached row's ID no
         /// longer matches the current ID, so changing monsterID takes effect on the next read.
@@ -69,11 +70,11 @@ namespace InGame
         {
             get
             {
-                // The row is reloaded when the level changes. It is not reloaded when only the
-                // group changes at the same level.
-                if(null == monster_level_data_ || level_ != monster_level_data_.level)
+                // The row is reloaded when the level changes or when the group changes.
+                if(null == monster_level_data_ || level_ != monster_level_data_.level || monsterLevelDataGroup != monster_level_data_source_group_)
                 {
-                    monster_level_data_ = monsterLevelDataGroup.GetMonsterLevelTableDataByLevel(level);
+                    monster_level_data_source_group_ = monsterLevelDataGroup;
+                    monster_level_data_ = monster_level_data_source_group_.GetMonsterLevelTableDataByLevel(level);
                 }
 
                 return monster_level_data_;
@@ -81,7 +82,7 @@ namespace InGame
         }
 
         #region level
-        public override int level { get { return level_; } set { level_ = value; } }
+        public override int level { get { return level_; } set { level_ = value; battle_power_ = 0.0; } }
         #endregion
 
         #region battlePower
@@ -90,7 +91,8 @@ namespace InGame
             get
             {
                 // Zero means "not yet computed", so the sum is built on the first read and then
-                // kept; a monster whose total really is zero is summed again on every read.
+                // kept until the monster or level changes; a monster whose total really is zero is
+                // summed again on every read.
                 if (0.0f == battle_power_)
                 {
                     // Walks every ability type from Level up to, but not including, Invalid,
@@ -158,6 +160,7 @@ namespace InGame
             // Cleared on UnInit so a reused actor does not carry the previous rewards into its
             // next Init.
             reward_info_list_.Clear();
+            battle_power_ = 0.0;
         }
 
         /// <summary>
