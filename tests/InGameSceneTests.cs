@@ -129,6 +129,27 @@ public class InGamePauseExitTests : IClassFixture<InGameStage>
 	}
 }
 
+/// <summary>The pause menu: the back key pressed while it is open, then resuming.</summary>
+[Collection("Engine")]
+public class InGamePauseResumeTests : IClassFixture<InGameStage>
+{
+	public InGamePauseResumeTests(InGameStage stage)
+	{
+	}
+
+	[Fact]
+	public void BackKeyWhilePausedThenResumeRunsTheGameAgain()
+	{
+		var commands = new Commands(System.IO.TextWriter.Null);
+		commands.Run("click GamePageUI OnPauseClick");
+		commands.Run("key Escape");
+		commands.Run("frames 2");
+		commands.Run("click PauseUI OnTryGameClick");
+
+		Assert.Equal(1.0f, Time.timeScale);
+	}
+}
+
 /// <summary>Issue 13: the controller graphs, the player's skill input and the fight.</summary>
 [Collection("Engine")]
 public class InGameCombatTests : IClassFixture<InGameStage>

@@ -131,6 +131,10 @@ namespace InGame
                 if(false == enable_pause_)
                     return;
 
+                // Already frozen by an open pause dialog or confirm box.
+                if(Time.timeScale == 0.0f)
+                    return;
+
                 float backup_scale = Time.timeScale;
                 Time.timeScale = 0.0f;
 
