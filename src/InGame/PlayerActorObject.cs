@@ -155,9 +155,9 @@ namespace InGame
         {
             // Fade out, hold, then fade in; the blend rate goes to every part through the part
             // system.
-            yield return StartCoroutine(DoFadeOut(fade_time));
+            yield return DoFadeOut(fade_time);
             yield return new WaitForSeconds(stay_time);
-            yield return StartCoroutine(DoFadeIn(fade_time));
+            yield return DoFadeIn(fade_time);
 
             do_hit_flash_coroutine_ = null;
         }
