@@ -187,7 +187,7 @@ namespace InGame {
             // once on a hit and eases back out only when clear.
             if(Physics.Raycast(target_position_, -direction_, out info, curr_max_distance_, layer_mask_.value)) {
                 // 障害物に衝突した場合は衝突座標から、方向に少しずらした地点までの距離を算出する。
-                curr_distance_ = Vector3.Distance(target_position_, info.point + direction_);
+                curr_distance_ = Mathf.Max(0f, info.distance - direction_.magnitude);
             } else if(curr_distance_ != curr_max_distance_) {
                 // 当たらなかった場合で現在の距離が最大距離と違う場合は最大距離へ寄せる。
                 curr_distance_ = Mathf.Lerp(curr_distance_, curr_max_distance_, speed_ * Time.deltaTime);
