@@ -70,6 +70,10 @@ namespace InGame.UI
 			// Items are reused in list order, so the list size limits how many numbers can be
 			// shown at once.
 			var item = GetStoppedSeqUI();
+			if(item == null)
+			{
+				return;
+			}
 			item.SetActive(true);
 			item.StartSeq(player_actor_, potion.consumableType, recovery);
 		}
