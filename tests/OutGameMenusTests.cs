@@ -228,6 +228,12 @@ public class OutGameMenusTests : IClassFixture<OutGameSceneFixture>
 		{
 			return new WWWRequest(server_url_ + "/admin/send_mail", "json=" + Uri.EscapeDataString(json_) + "&sign_key=" + MakeSignKey(json_));
 		}
+
+		// The admin page's reply is no game Ack.
+		protected override Net.Packets.Ack CreateAck(string text)
+		{
+			return null;
+		}
 	}
 
 	[Fact]

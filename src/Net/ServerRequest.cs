@@ -86,12 +86,14 @@ namespace Net
                     if (string.IsNullOrEmpty(item.error)) {
                         is_done_ = true;
                         Ack ack = null;
-                        // If the reply cannot be parsed, is_done_ is already set, so the request
-                        // ends without a callback.
+                        // If the reply cannot be parsed, the callback gets a FailedCommunication
+                        // Ack instead.
                         try {
                             ack = CreateAck(item.text);
                         }
                         catch (Exception) {
+                            ack = req_.CreateAckInstance() as Ack;
+                            if (ack != null) ack.errorType = ServerErrorType.FailedCommunication;
                         }
                         
                         if (ack != null && result_ != null) result_(ack);
