@@ -33,7 +33,9 @@ namespace Net {
                 
                 request_.BeginGetRequestStream(new AsyncCallback(OnRequestStream), this);
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                error_ = ex.Message;
+                is_done_ = true;
             }
         }
         
@@ -42,9 +44,9 @@ namespace Net {
         public string   url { get { return url_; } }
         public string   text { get { return output_buffer_; } }
         /// <summary>
-        /// Dispose clears request_, and that is how callers tell a handled request apart.
+        /// Dispose clears request_ and error_, and that is how callers tell a handled request apart.
         /// </summary>
-        public bool     isDispose { get { return null == request_; } }
+        public bool     isDispose { get { return null == request_ && string.IsNullOrEmpty(error_); } }
         ~WWWRequest() {}
         
         /// <summary>
@@ -87,6 +89,10 @@ namespace Net {
             }
             catch (Exception ex) {
                 error_ = ex.Message;
+                WebException web_ex = ex as WebException;
+                if (null != web_ex && null != web_ex.Response) {
+                    web_ex.Response.Close();
+                }
                 state.is_done_ = true;
             }
         }
