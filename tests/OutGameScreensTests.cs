@@ -181,6 +181,24 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 
 		Assert.True(inventory.maxSlotCount > slots);
 		Assert.Equal(before - price, OutGameFlow.Currency(CurrencyType.RedCash));
+
+		// The next level costs rubies; with none, the price box is followed by the exchange for
+		// sapphires, and the account saves once that has paid and the inventory grew.
+		slots = inventory.maxSlotCount;
+		price = inventory.inventoryLevelTableData.price;
+		Assert.True(price > 0);
+		AccountInfo<CurrencyInfoManager>.instance.Consume(CurrencyType.RedCash, OutGameFlow.Currency(CurrencyType.RedCash));
+		Supply(CurrencyType.BlueCash, price);
+		int blue = OutGameFlow.Currency(CurrencyType.BlueCash);
+		Run("click Avatar_InventoryStatusExtendUI OnInventoryLevelUpClick");
+		Run("click MessageBoxUI OnOKClick");
+		Assert.True(MessageBoxUI.instance.IsShow);
+		string saved = SavedLocally;
+		Run("click MessageBoxUI OnOKClick");
+
+		Assert.True(inventory.maxSlotCount > slots);
+		Assert.Equal(blue - price, OutGameFlow.Currency(CurrencyType.BlueCash));
+		Assert.NotEqual(saved, SavedLocally);
 	}
 
 	[Fact]

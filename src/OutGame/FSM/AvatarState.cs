@@ -98,6 +98,8 @@ namespace OutGame.FSM
 				{
 					page_ui_.Refresh();
                     ToastPopupUI.instance.Show(StringTable.Format("KEY_AVATAR_21", inventory.maxSlotCount));
+
+					AccountInfoManager.instance.SaveToLocal();
 				}
 			};
 			
@@ -112,10 +114,6 @@ namespace OutGame.FSM
 						
 			CurrencyConsumeAgent.instance.AddPriceData(inventory.inventoryLevelTableData.priceType, inventory.inventoryLevelTableData.price);
 			CurrencyConsumeAgent.instance.Consume();
-
-			// This saves right after Consume starts, so it may run before the payment or the
-			// level-up happens.
-			AccountInfoManager.instance.SaveToLocal();
 		}
 
 		public void OnSaleAllBySelectedItem()
