@@ -381,6 +381,31 @@ public class OutGameMenusTests : IClassFixture<OutGameSceneFixture>
 	}
 
 	[Fact]
+	public void SelectDungeon_AnEliteClearWaitingForATicketIsCancelledAndLeft_ALaterTicketSweepsNothing()
+	{
+		EliteDungeonInfo elite = AccountInfo<DungeonInfoManager>.instance.eliteDungeonInfoGroup.GetEliteDungeonInfoByID(201);
+		while (elite.IsConsumableTicket())
+			elite.ConsumeTicket();
+		CurrencyType price_type = elite.eliteDungeonData.clearPriceType;
+		AccountInfo<CurrencyInfoManager>.instance.Supply(price_type, elite.eliteDungeonData.clearPrice);
+		int before = OutGameFlow.Currency(price_type);
+		Mode(DungeonType.Elite);
+
+		// No ticket: the clear offers to buy one; the player declines and goes home.
+		Run("click SelectEliteDungeon_StatusEnterInfoUI OnClearClick");
+		Assert.True(MessageBoxUI.instance.IsShow);
+		Run("click MessageBoxUI OnCancelClick");
+		Run("click SelectPlayOptionState OnHome");
+		Assert.IsType<LobbyPageUI>(OutGameFlow.CurrentPage);
+
+		elite.ChargeTicket();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(1, elite.totalTicketCount);
+		Assert.Equal(before, OutGameFlow.Currency(price_type));
+	}
+
+	[Fact]
 	public void SelectDungeon_InfinitySweepClearUsesTheSweepAndShowsTheFloorsRewards()
 	{
 		var group = AccountInfo<DungeonInfoManager>.instance.infinityDungeonInfoGroup;

@@ -55,6 +55,8 @@ namespace OutGame.FSM
         /// </summary>
         public override void StateLeave()
         {
+            StopAllCoroutines();
+
             page_ui_         = null;
             dungeon_type_    = DungeonType.Unknown;
             on_sweep_clear_  = null;
@@ -290,7 +292,7 @@ namespace OutGame.FSM
             }
 
             // Polls each frame until a ticket exists; if the player cancels or the purchase fails
-            // this never ends until StopAllCoroutines on the next clear request.
+            // this never ends until StopAllCoroutines on the next clear request or on leaving the state.
             while(info.IsConsumableTicket() == false) { 
                 yield return null; 
             }
