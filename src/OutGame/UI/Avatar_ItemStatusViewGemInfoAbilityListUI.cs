@@ -70,8 +70,8 @@ namespace OutGame.UI
             var path = Path.Combine(Path.Combine("Assets", "Res/Object/UI/OutGame/CommonUI/"), string.Format("{0}.prefab", "GemAbilityUI"));
             var asset_data = GameAssetData<UIObjectAssetData>.instance;
             var prefab = asset_data.GetUIObjectByPath(path);
-            // Created without a parent. The new UI is only recorded in the list here.
-            var obj = Object.Instantiate(prefab);
+            // Created under the grid so it is laid out with the others. The new UI is only recorded in the list here.
+            var obj = Object.Instantiate(prefab, grid_.transform);
             var item_ui = obj.GetComponent<Avatar_ItemStatusViewGemInfoAbilityListItemUI>();
             // リストに格納
             item_ui_list_.Add(item_ui);
