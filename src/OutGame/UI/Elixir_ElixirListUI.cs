@@ -39,6 +39,7 @@ namespace OutGame.UI {
 
 		public void Refresh() {
 			foreach (var item_ui in item_ui_list_) {
+				if (!item_ui.gameObject.activeSelf) { continue; }
 				item_ui.Refresh();
 			}
 		}
