@@ -138,7 +138,7 @@ namespace OutGame.UI {
                     }
                     v.gameObject.name = n; // 整理のためにつけている
                 }
-                v.transform.SetParent( grid_.transform );
+                v.transform.SetParent( grid_.transform, false );
 
                 item_ui_list_.Add( v );
                 return v;
