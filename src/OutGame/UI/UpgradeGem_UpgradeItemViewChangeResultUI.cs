@@ -72,6 +72,10 @@ namespace OutGame.UI
                     elevation_button_ui_.SetActive(true);
                     elevation_button_ui_.SetPrice(price_type, price);
                 }
+                else
+                {
+                    elevation_button_ui_.SetActive(false);
+                }
             }
             else
             {
