@@ -51,6 +51,7 @@ namespace OutGame.UI
 				var asset_uri		= Path.Combine(Path.Combine("Assets", "Res/Object/UI/OutGame/CommonUI/"), string.Format("{0}.prefab", "UpgradeItemGemAbilityUI"));
 				var ui_object_data	= Common.GameAssetData<Common.UIObjectAssetData>.instance.GetUIObjectByPath(asset_uri);
 				var ui_object		= GameObject.Instantiate(ui_object_data);
+				ui_object.transform.SetParent(grid_.transform, false);
 				var item_ui			= ui_object.GetComponent<UpgradeItem_GemPageChangeResultAbilityListItemUI>();
 				item_ui_list_.Add(item_ui);
 				return item_ui;
