@@ -268,7 +268,7 @@ namespace Common
             root_jdata["last_login_time"] = this.last_login_time_.ToString();
             root_jdata["daily_finish_time"] = this.daily_finish_time_.ToString();
             root_jdata["save_time"] = this.save_time_.ToString();
-            root_jdata["geo_ip"] = this.geo_ip_.SaveToJsonData();
+            root_jdata["geop_ip"] = this.geo_ip_.SaveToJsonData();
 
 			foreach(AccountInfo info in this.info_list_)
 			{
@@ -318,8 +318,8 @@ namespace Common
             if(root_jdata["save_time"] != null)
                 this.save_time_ = System.DateTime.Parse((string)root_jdata["save_time"]);
 
-            if(root_jdata["geo_ip"] != null)
-                this.geo_ip_.LoadFromJsonData(root_jdata["geo_ip"]);
+            if(root_jdata["geop_ip"] != null)
+                this.geo_ip_.LoadFromJsonData(root_jdata["geop_ip"]);
 
             // 다시 로드될 경우엔 다시 초기화를 해준다.
             if(this.is_loaded_)
