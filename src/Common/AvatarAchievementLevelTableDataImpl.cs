@@ -110,12 +110,13 @@ namespace Common
 				{
 					new_data = new AbilityData ();
 					new_data.abilityType = data.abilityType;
-					new_data.value = data.value;
+					new_data.value = 0;
 
 					this.ability_data_dict_.Add(new_data.abilityType, new_data);
 				}
 
 				new_data.value += data.value;
+				this.ability_data_dict_[new_data.abilityType] = new_data;
 			}
 
 			this.ability_data_list_.AddRange(data_list);
