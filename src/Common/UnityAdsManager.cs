@@ -19,7 +19,7 @@ namespace Common
 
 		public override bool isTestMode { get { return test_mode_; } }
 
-		public UnityAdsData adData { get { return aos_data_; } }
+		public UnityAdsData adData { get { return (RuntimePlatform.IPhonePlayer == Application.platform) ? ios_data_ : aos_data_; } }
 
 		public bool isInvalidAdData { get { return string.IsNullOrEmpty(adData.gameID); } }
 
