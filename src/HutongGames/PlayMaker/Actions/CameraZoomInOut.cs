@@ -56,7 +56,8 @@ namespace HutongGames.PlayMaker.Actions
 			if (check_duration_ && 0.0f != duration.Value
 				&& timer_ >= duration.Value)
 			{
-                controller_.CameraZoom(0.0f, speed.Value);
+                if (controller_ != null)
+                    controller_.CameraZoom(0.0f, speed.Value);
                 controller_ = null;
                 Finish();
 			}
