@@ -128,9 +128,9 @@ namespace InGame
         {
             // Steps run in order: fade out over fade_time, hold for stay_time, fade back in over
             // fade_time.
-            yield return StartCoroutine(DoFadeOut(fade_time));
+            yield return DoFadeOut(fade_time);
             yield return new WaitForSeconds(stay_time);
-            yield return StartCoroutine(DoFadeIn(fade_time));
+            yield return DoFadeIn(fade_time);
 
             do_hit_flash_coroutine_ = null;
         }
