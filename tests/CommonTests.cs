@@ -212,6 +212,26 @@ public class CommonTests
     }
 
     [Fact]
+    public void Account_AnOlderSaveWithoutARowOrAnEmptyListLoads()
+    {
+        NewAccount();
+        AccountInfoManager account = AccountInfoManager.instance;
+        Assert.NotNull(AccountInfo<AvatarInfoManager>.instance.selectedAvatarInfo.itemEquipSlot);
+        LitJson.JsonData root = LitJson.JsonMapper.ToObject(Utility.StringCompress.Decompress(account.SaveToJsonText()));
+        // Saved before the first attendance row was added, by a build that left an empty slot's item list out.
+        ((System.Collections.IDictionary)root["Attendance"]).Remove("attendance_id_1");
+        LitJson.JsonData slots = root["Item"]["equip_slot_list"];
+        for (int i = 0; i < slots.Count; ++i)
+            ((System.Collections.IDictionary)slots[i]).Remove("item_list");
+
+        account.UnInit();
+        account.Init();
+        account.LoadFromJsonText(Utility.StringCompress.Compress(root.ToJson()));
+
+        Assert.True(account.isLoaded);
+    }
+
+    [Fact]
     public void Currency_ConsumeRefusesOverspendAndRefundRestores()
     {
         NewAccount();
