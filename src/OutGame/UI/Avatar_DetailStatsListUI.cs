@@ -68,7 +68,7 @@ namespace OutGame.UI
             }
 
             item_ui = Instantiate<Avatar_DetailStatsListItemUI>(clone_ui_);
-            item_ui.SetParent(grid_.transform);
+            item_ui.transform.SetParent(grid_.transform, false);
             item_ui_list_.Add(item_ui);
 			
             return item_ui;

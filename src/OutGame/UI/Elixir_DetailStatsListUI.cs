@@ -57,7 +57,7 @@ namespace OutGame.UI {
 			if (index < item_ui_list_.Count) { return item_ui_list_[index]; }
 
 			ret = UnityEngine.Object.Instantiate<Elixir_DetailStatsListItemUI>(clone_ui_);
-			ret.SetParent(grid_.transform);
+			ret.transform.SetParent(grid_.transform, false);
 			item_ui_list_.Add(ret);
 			return ret;
 		}

@@ -100,7 +100,7 @@ namespace OutGame.UI
 			Quest_AvatarAchievementLevelPageLevelInfoListItemUI src = item_ui_list_[0];
 			Quest_AvatarAchievementLevelPageLevelInfoListItemUI dest = GameObject.Instantiate( src ) as Quest_AvatarAchievementLevelPageLevelInfoListItemUI;
 			dest.name = string.Format( "{0} ({1})", dest.name, index );
-			dest.SetParent( grid_.transform );
+			dest.transform.SetParent( grid_.transform, false );
 			item_ui_list_.Add( dest );
 			return dest;
 		}
