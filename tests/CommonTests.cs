@@ -212,6 +212,26 @@ public class CommonTests
     }
 
     [Fact]
+    public void Account_AnOlderSaveWithoutARowOrAnEmptyListLoads()
+    {
+        NewAccount();
+        AccountInfoManager account = AccountInfoManager.instance;
+        Assert.NotNull(AccountInfo<AvatarInfoManager>.instance.selectedAvatarInfo.itemEquipSlot);
+        LitJson.JsonData root = LitJson.JsonMapper.ToObject(Utility.StringCompress.Decompress(account.SaveToJsonText()));
+        // Saved before the first attendance row was added, by a build that left an empty slot's item list out.
+        ((System.Collections.IDictionary)root["Attendance"]).Remove("attendance_id_1");
+        LitJson.JsonData slots = root["Item"]["equip_slot_list"];
+        for (int i = 0; i < slots.Count; ++i)
+            ((System.Collections.IDictionary)slots[i]).Remove("item_list");
+
+        account.UnInit();
+        account.Init();
+        account.LoadFromJsonText(Utility.StringCompress.Compress(root.ToJson()));
+
+        Assert.True(account.isLoaded);
+    }
+
+    [Fact]
     public void Currency_ConsumeRefusesOverspendAndRefundRestores()
     {
         NewAccount();
@@ -244,6 +264,9 @@ public class CommonTests
         int equipment_id = equipment_ids[0];
         Assert.NotNull(inventory.nextInventoryLevelData);
 
+        // The last free slot takes one more full stack of elevation stones (999 a stack).
+        items.CreateItemInfo(equipment_id, inventory.leftSlotCount - 1);
+        Assert.True(items.IsCreatableItem(2004, items.GetItemOverlapBinderByItemID(2004).leftOverlapCount + 999));
         items.CreateItemInfo(equipment_id, inventory.leftSlotCount);
         Assert.True(inventory.isMaxCount);
         Assert.False(items.IsCreatableItem(equipment_id, 1));

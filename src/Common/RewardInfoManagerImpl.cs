@@ -206,7 +206,7 @@ namespace Common
 				id_count_ = (int)jdata ["id_count"];
 			}
 			
-			JsonData jdataInfoList = jdata ["info_list"];
+			JsonData jdataInfoList = ((System.Collections.IDictionary)jdata).Contains("info_list") ? jdata ["info_list"] : null;
 			if (null != jdataInfoList) {
 				
 				for (int i = 0; i < jdataInfoList.Count; i++) {
@@ -219,7 +219,7 @@ namespace Common
 					info_dict_.Add (info.uniqueID, info);
 				}
 			}
-			return false;
+			return true;
 		}
 
 		public override void DefaultSetting ()
