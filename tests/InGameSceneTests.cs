@@ -150,7 +150,7 @@ public class InGamePauseResumeTests : IClassFixture<InGameStage>
 	}
 }
 
-/// <summary>Issue 13: the controller graphs, the player's skill input and the fight.</summary>
+/// <summary>The controller graphs, the player's skill input and the fight.</summary>
 [Collection("Engine")]
 public class InGameCombatTests : IClassFixture<InGameStage>
 {
@@ -214,7 +214,7 @@ public class InGameCombatTests : IClassFixture<InGameStage>
 }
 
 /// <summary>
-/// Issue 13: the fight to its end. The actors' HP, MP and power are their table values times the
+/// The fight to its end. The actors' HP, MP and power are their table values times the
 /// *Rate abilities, whose base 1 the avatar and monster tables must give.
 /// </summary>
 [Collection("Engine")]
@@ -253,7 +253,7 @@ public class InGameStageClearTests : IClassFixture<InGameStage>
 	}
 }
 
-/// <summary>Issue 13: the potion buttons, during the fight.</summary>
+/// <summary>The potion buttons, during the fight.</summary>
 [Collection("Engine")]
 public class InGamePotionTests : IClassFixture<InGameStage>
 {
@@ -290,7 +290,7 @@ public class InGameDefenceStage : InGameStage
 	}
 }
 
-/// <summary>Issue 13: the skills of slots 2–4: MP cost, cooldown and their looks on the skill button.</summary>
+/// <summary>The skills of slots 2–4: MP cost, cooldown and their looks on the skill button.</summary>
 [Collection("Engine")]
 public class InGameSkillTests : IClassFixture<InGameDefenceStage>
 {
@@ -457,7 +457,7 @@ public class InGameGuardTests : IClassFixture<InGameGuardStage>
 	}
 }
 
-/// <summary>Issue 13: the MP potion, whose own rule refuses it while MP is full.</summary>
+/// <summary>The MP potion, whose own rule refuses it while MP is full.</summary>
 [Collection("Engine")]
 public class InGameMpPotionTests : IClassFixture<InGameDefenceStage>
 {
@@ -488,7 +488,7 @@ public class InGameMpPotionTests : IClassFixture<InGameDefenceStage>
 	}
 }
 
-/// <summary>Issue 13: the player's target, and the target panel that follows it.</summary>
+/// <summary>The player's target, and the target panel that follows it.</summary>
 [Collection("Engine")]
 public class InGameTargetingTests : IClassFixture<InGameStage>
 {
@@ -517,7 +517,7 @@ public class InGameTargetingTests : IClassFixture<InGameStage>
 	}
 }
 
-/// <summary>Issue 13: the player's touch input.</summary>
+/// <summary>The player's touch input.</summary>
 [Collection("Engine")]
 public class InGameTouchTests : IClassFixture<InGameStage>
 {
