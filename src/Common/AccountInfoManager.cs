@@ -333,7 +333,7 @@ namespace Common
 
 			foreach(AccountInfo info in this.info_list_)
 			{
-				LitJson.JsonData jdata = ((System.Collections.IDictionary)root_jdata).Contains(info.accountType.ToString()) ? root_jdata[info.accountType.ToString()] : null;
+				LitJson.JsonData jdata = root_jdata.ContainsKey(info.accountType.ToString()) ? root_jdata[info.accountType.ToString()] : null;
 				if(!info.LoadFromJsonData(jdata))
 					info.DefaultSetting();
 			}

@@ -206,7 +206,7 @@ namespace Common
 				var idata_key = string.Format("attendance_id_{0}", info.attendanceID);
 				// A missing or unreadable entry falls back to defaults instead of failing the
 				// whole load.
-				if (((System.Collections.IDictionary)jdata).Contains(idata_key) == false || info.LoadFromJsonData(jdata[idata_key]) == false)
+				if (jdata.ContainsKey(idata_key) == false || info.LoadFromJsonData(jdata[idata_key]) == false)
 					info.DefaultSetting();
 			}
 			

@@ -303,7 +303,7 @@ namespace Common
                 string key = string.Format("currency_type_{0}", info.type);
                 // DefaultSetting runs when an entry has no data. It is empty, so that entry keeps
                 // its current value.
-                if (false == ((System.Collections.IDictionary)jdata).Contains(key) || false == info.LoadFromJsonData(jdata[key]))
+                if (false == jdata.ContainsKey(key) || false == info.LoadFromJsonData(jdata[key]))
                 {
                     info.DefaultSetting();
                 }

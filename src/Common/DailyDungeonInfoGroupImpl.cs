@@ -311,7 +311,7 @@ namespace Common
                 var daily_type_key = string.Format("daily_type_{0}", iter.dailyType);
 
                 // A missing or unreadable group entry resets only that group to defaults.
-                if(((System.Collections.IDictionary)jdata).Contains(daily_type_key) == false || iter.LoadFromJsonData(jdata[daily_type_key]) == false)
+                if(jdata.ContainsKey(daily_type_key) == false || iter.LoadFromJsonData(jdata[daily_type_key]) == false)
                 {
                     iter.DefaultSetting();
                 }

@@ -209,7 +209,7 @@ namespace Common
             foreach(var v in info_list_)
             {
                 var tmp = string.Format("dungeon_id_{0}", v.dungeonID);
-                if(((System.Collections.IDictionary)jdata).Contains(tmp) == false || v.LoadFromJsonData(jdata[tmp]) == false)
+                if(jdata.ContainsKey(tmp) == false || v.LoadFromJsonData(jdata[tmp]) == false)
                     v.DefaultSetting();
             }
 
@@ -218,7 +218,7 @@ namespace Common
             if(jdata["selected_dungeon_id"] != null)
                 SelectDungeonByID((int)jdata["selected_dungeon_id"]);
 
-            if(((System.Collections.IDictionary)jdata).Contains("last_clear_dungeon_id") && jdata["last_clear_dungeon_id"] != null)
+            if(jdata.ContainsKey("last_clear_dungeon_id") && jdata["last_clear_dungeon_id"] != null)
                 last_clear_dungeon_info_ = GetDungeonInfoByID((int)jdata["last_clear_dungeon_id"]) as DungeonInfoImpl;
 
             if(selected_dungeon_info_ == null)

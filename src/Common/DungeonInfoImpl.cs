@@ -330,7 +330,7 @@ namespace Common
             foreach(StageInfoImpl iter in info_list_)
             {
                 var key = string.Format("stage_id_{0}", iter.stageID);
-                if(((System.Collections.IDictionary)jdata).Contains(key) == false || iter.LoadFromJsonData(jdata[key]) == false)
+                if(jdata.ContainsKey(key) == false || iter.LoadFromJsonData(jdata[key]) == false)
                 {
                     iter.DefaultSetting();
                 }

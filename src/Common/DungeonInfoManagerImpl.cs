@@ -166,32 +166,27 @@ namespace Common
 				return false;
 			}
 
-			if (!HasSection (jdata, "normal_dungeon") || !normal_dungeon_info_group_.LoadFromJsonData (jdata ["normal_dungeon"])) {
+			if (!jdata.ContainsKey ("normal_dungeon") || !normal_dungeon_info_group_.LoadFromJsonData (jdata ["normal_dungeon"])) {
 				normal_dungeon_info_group_.DefaultSetting ();
 			}
 
-			if (!HasSection (jdata, "elite_dungeon") || !elite_dungeon_info_group_.LoadFromJsonData (jdata ["elite_dungeon"])) {
+			if (!jdata.ContainsKey ("elite_dungeon") || !elite_dungeon_info_group_.LoadFromJsonData (jdata ["elite_dungeon"])) {
 				elite_dungeon_info_group_.DefaultSetting ();
 			}
 
-			if (!HasSection (jdata, "daily_dungeon") || !daily_dungeon_info_group_.LoadFromJsonData (jdata ["daily_dungeon"])) {
+			if (!jdata.ContainsKey ("daily_dungeon") || !daily_dungeon_info_group_.LoadFromJsonData (jdata ["daily_dungeon"])) {
 				daily_dungeon_info_group_.DefaultSetting ();
 			}
 
-			if (!HasSection (jdata, "infinity_dungeon") || !infinity_dungeon_info_group_.LoadFromJsonData (jdata ["infinity_dungeon"])) {
+			if (!jdata.ContainsKey ("infinity_dungeon") || !infinity_dungeon_info_group_.LoadFromJsonData (jdata ["infinity_dungeon"])) {
 				infinity_dungeon_info_group_.DefaultSetting ();
 			}
 
-			if (!HasSection (jdata, "tutorial_dungeon") || !tutorial_dungeon_info_group_.LoadFromJsonData (jdata ["tutorial_dungeon"])) {
+			if (!jdata.ContainsKey ("tutorial_dungeon") || !tutorial_dungeon_info_group_.LoadFromJsonData (jdata ["tutorial_dungeon"])) {
 				tutorial_dungeon_info_group_.DefaultSetting ();
 			}
 
 			return true;
-		}
-
-		private static bool HasSection (LitJson.JsonData jdata, string key)
-		{
-			return ((System.Collections.IDictionary) jdata).Contains (key);
 		}
 
 		/// <summary>

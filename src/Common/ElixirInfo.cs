@@ -622,7 +622,7 @@ namespace Common
             }
 
             // 신비한 영약
-            JsonData jinfo_list = ((System.Collections.IDictionary)jdata).Contains("jinfo_list") ? jdata["jinfo_list"] : null;
+            JsonData jinfo_list = jdata.ContainsKey("jinfo_list") ? jdata["jinfo_list"] : null;
             if (jinfo_list != null)
             {
                 // Loading appends to the existing collections, so UnInit must run first or
@@ -639,7 +639,7 @@ namespace Common
             }
 
             // 신비한 영약 슬롯
-            JsonData jslot_list = ((System.Collections.IDictionary)jdata).Contains("jslot_list") ? jdata["jslot_list"] : null;
+            JsonData jslot_list = jdata.ContainsKey("jslot_list") ? jdata["jslot_list"] : null;
             if (jslot_list != null)
             {
                 for (int i = 0; i < jslot_list.Count; ++i)

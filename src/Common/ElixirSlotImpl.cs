@@ -241,7 +241,7 @@ namespace Common
 
 			// Infos are looked up by unique ID and added under their elixir ID; a duplicate elixir
 			// ID or an already filled dictionary makes Dictionary.Add throw.
-			var jinfo_ids = ((System.Collections.IDictionary)jdata).Contains("info_list") ? jdata["info_list"] : null;
+			var jinfo_ids = jdata.ContainsKey("info_list") ? jdata["info_list"] : null;
 			if(null != jinfo_ids)
 			{
 				for(int i = 0; i < jinfo_ids.Count; ++i)

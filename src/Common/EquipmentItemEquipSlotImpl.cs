@@ -447,7 +447,7 @@ namespace Common
 			if(jdata["unique_id"] != null)
 				unique_id_ = (int)jdata["unique_id"];
 
-			var jinfo_ids = ((System.Collections.IDictionary)jdata).Contains("item_list") ? jdata["item_list"] : null;
+			var jinfo_ids = jdata.ContainsKey("item_list") ? jdata["item_list"] : null;
 			if(null != jinfo_ids)
 			{
 				for(int i = 0; i < jinfo_ids.Count; ++i)

@@ -1009,7 +1009,7 @@ namespace Common
             }
             // Loaded entries are appended, not replacing existing ones. A type already in the
             // dictionary makes Add throw, so load into an item with no sub-abilities.
-            LitJson.JsonData data = ((System.Collections.IDictionary)jdata).Contains("sub_ability_data_list") ? jdata["sub_ability_data_list"] : null;
+            LitJson.JsonData data = jdata.ContainsKey("sub_ability_data_list") ? jdata["sub_ability_data_list"] : null;
             if (data != null)
             {
                 for (int i = 0; i < data.Count; i++)

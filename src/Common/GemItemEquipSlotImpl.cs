@@ -455,7 +455,7 @@ namespace Common
             if (jdata["slot_data_id"] != null)
                 slot_data_id_ = (int)jdata["slot_data_id"];
 
-            var list_jdata = ((System.Collections.IDictionary)jdata).Contains("equiped_item_info_list") ? jdata["equiped_item_info_list"] : null;
+            var list_jdata = jdata.ContainsKey("equiped_item_info_list") ? jdata["equiped_item_info_list"] : null;
             if (list_jdata != null)
             {
                 for (int i = 0; i < list_jdata.Count; i++)

@@ -469,7 +469,7 @@ namespace Common
 			// Loaded entries are added to whatever sub abilities are already held, and the
 			// collections are not cleared first. A repeated ability type makes Dictionary.Add
 			// throw.
-			JsonData jdata_ability = ((System.Collections.IDictionary)jdata).Contains("sub_ability_data_list") ? jdata["sub_ability_data_list"] : null;
+			JsonData jdata_ability = jdata.ContainsKey("sub_ability_data_list") ? jdata["sub_ability_data_list"] : null;
 			if (null != jdata_ability)
 			{
 				for (int i = 0; i < jdata_ability.Count; ++i)

@@ -55,7 +55,7 @@ public struct GeoIPData
             this.country_ = (string)jdata["country"];
         }   // if ended
 
-        if(((System.Collections.IDictionary)jdata).Contains("location") && jdata["location"] != null)
+        if(jdata.ContainsKey("location") && jdata["location"] != null)
         {   // if started
             // Sized to the JSON array. Elements that are not numbers stay 0.
             this.location_ = new double[jdata["location"].Count];

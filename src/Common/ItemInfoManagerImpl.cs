@@ -823,7 +823,7 @@ namespace Common
 
 			item_inventory_.LoadFromJsonData(jdata["item_inventory"]);
 
-			if (((System.Collections.IDictionary)jdata).Contains("info_list") && jdata["info_list"] != null)
+			if (jdata.ContainsKey("info_list") && jdata["info_list"] != null)
 			{
 				for (int num = 0; num < jdata["info_list"].Count; ++num)
 				{
@@ -850,7 +850,7 @@ namespace Common
 				}
 			}
 
-			if (((System.Collections.IDictionary)jdata).Contains("equip_slot_list") && jdata["equip_slot_list"] != null)
+			if (jdata.ContainsKey("equip_slot_list") && jdata["equip_slot_list"] != null)
 			{
 				for (int num = 0; num < jdata["equip_slot_list"].Count; ++num)
 				{
@@ -872,7 +872,7 @@ namespace Common
 				}
 			}
 
-			if(((System.Collections.IDictionary)jdata).Contains("gem_slot_list") && jdata["gem_slot_list"] != null)
+			if(jdata.ContainsKey("gem_slot_list") && jdata["gem_slot_list"] != null)
 			{
 				for(int num = 0; num < jdata["gem_slot_list"].Count; ++num)
 				{

@@ -173,7 +173,7 @@ namespace Common {
 			// Loading appends to the current views without clearing them, so a second load without
 			// UnInit makes info_dict_.Add throw on repeated uniqueIDs.
 			if (jdata["id_count"] != null) { id_count_ = (int)jdata["id_count"]; }
-			JsonData info_json_list = ((System.Collections.IDictionary)jdata).Contains("info_list") ? jdata["info_list"] : null;
+			JsonData info_json_list = jdata.ContainsKey("info_list") ? jdata["info_list"] : null;
 			if (info_json_list != null) {
 				for (int i = 0; i < info_json_list.Count; ++i) {
 					MailInfoImpl mail_info = new MailInfoImpl();

@@ -206,7 +206,7 @@ namespace Common
 				id_count_ = (int)jdata ["id_count"];
 			}
 			
-			JsonData jdataInfoList = ((System.Collections.IDictionary)jdata).Contains("info_list") ? jdata ["info_list"] : null;
+			JsonData jdataInfoList = jdata.ContainsKey("info_list") ? jdata ["info_list"] : null;
 			if (null != jdataInfoList) {
 				
 				for (int i = 0; i < jdataInfoList.Count; i++) {

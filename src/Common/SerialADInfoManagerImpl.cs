@@ -155,7 +155,7 @@ namespace Common
 			
 			foreach (SerialADInfoImpl cur in info_list_) {
 				string key = string.Format ("serial_ad_id_{0}", cur.serialADID);
-				bool result = ((System.Collections.IDictionary)jdata).Contains(key) && cur.LoadFromJsonData (jdata [key]);
+				bool result = jdata.ContainsKey(key) && cur.LoadFromJsonData (jdata [key]);
 				// A missing per-slot entry falls back to the slot's defaults.
 				if (result == false) {
 					cur.DefaultSetting ();

@@ -254,7 +254,7 @@ namespace Common {
                 var shop_id_str = string.Format("shop_id_{0}", info.shopID);
                 // An entry that cannot load its data falls back to defaults, and the remaining
                 // entries still load.
-                if(!((System.Collections.IDictionary)jdata).Contains(shop_id_str) || !info.LoadFromJsonData(jdata[shop_id_str])) {
+                if(!jdata.ContainsKey(shop_id_str) || !info.LoadFromJsonData(jdata[shop_id_str])) {
                     info.DefaultSetting();
                 }
             }

@@ -180,7 +180,7 @@ namespace Common {
             foreach(var group in group_list_) {
                 string group_category_str = string.Format("group_category_{0}", group.category);
                 // A group that fails to load falls back to defaults without stopping the others.
-                if(!((System.Collections.IDictionary)jdata).Contains(group_category_str) || !group.LoadFromJsonData(jdata[group_category_str])) {
+                if(!jdata.ContainsKey(group_category_str) || !group.LoadFromJsonData(jdata[group_category_str])) {
                     group.DefaultSetting();
                 }
             }

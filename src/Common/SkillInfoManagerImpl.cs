@@ -153,7 +153,7 @@ namespace Common {
                 var skill_id_str = string.Format("skill_id_{0}", info.skillID);
                 // SkillInfoImpl.DefaultSetting does nothing, so a skill whose data fails to load
                 // keeps its current level.
-                if(!((System.Collections.IDictionary)jdata).Contains(skill_id_str) || !info.LoadFromJsonData(jdata[skill_id_str])) {
+                if(!jdata.ContainsKey(skill_id_str) || !info.LoadFromJsonData(jdata[skill_id_str])) {
                     info.DefaultSetting();
                 }
             }
