@@ -371,10 +371,17 @@ public class OutGameMenusTests : IClassFixture<OutGameSceneFixture>
 		AccountInfo<CurrencyInfoManager>.instance.Supply(price_type, elite.eliteDungeonData.clearPrice);
 		int before = OutGameFlow.Currency(price_type);
 		int tickets = elite.totalTicketCount;
+		var rewards = AccountInfo<RewardInfoManager>.instance;
+		int rewards_before = rewards.GetCountOfRewardInfo();
 		Mode(DungeonType.Elite);
 
 		Run("click SelectEliteDungeon_StatusEnterInfoUI OnClearClick");
 		Assert.True(TestWorld.RunUntil(() => Open(PopupUIType.EliteDungeonClear), 5));
+
+		// The sweep's rewards are elite clear rewards, as the elite clear's are.
+		Assert.True(rewards_before < rewards.GetCountOfRewardInfo());
+		for (int i = rewards_before; i < rewards.GetCountOfRewardInfo(); ++i)
+			Assert.Equal(RewardType.EliteDungeonClear, rewards.GetRewardInfoByIndex(i).rewardType);
 
 		Assert.Equal(tickets - 1, elite.totalTicketCount);
 		Assert.Equal(before - elite.eliteDungeonData.clearPrice, OutGameFlow.Currency(price_type));

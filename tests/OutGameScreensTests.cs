@@ -140,6 +140,11 @@ public class OutGameScreensTests : IClassFixture<OutGameSceneFixture>
 		Assert.NotEqual(saved, SavedLocally);
 
 		((AvatarPageUI)OutGameFlow.CurrentPage).ShowEquipmentSlotItemStatusView(weapon);
+		// The set's piece list marks the equipped weapon.
+		var set = GameTable<ItemSetAbilityTableDataManager>.instance.GetSetAbilityTableDataByID(weapon.setAbilityID);
+		int piece = Enumerable.Range(0, set.GetCountOfSetEquipmentItemData()).First(i => EquipmentItemType.Weapon == set.GetSetEquipmentItemDataByIndex(i).equipmentType);
+		var pieces = (IList)Structure.Get(Commands.Find("Avatar_ItemStatusViewSetItemInfoItemListUI"), "item_ui_list_");
+		Assert.True(Shown((Component)pieces[piece], "equip_obj_"));
 		Run("click Avatar_ItemStatusViewUI OnUnEquipClick");
 		Assert.False(weapon.isEquiped);
 		Assert.False(on_actor());

@@ -55,6 +55,19 @@ public class TablesTests
 	}
 
 	[Fact]
+	public void ASkillRowKeepsAFractionalCooldown()
+	{
+		var skills = new SkillTableDataManagerImpl();
+		using (var reader = System.Xml.XmlReader.Create(new System.IO.StringReader("<skill_data skill_id=\"99\" cooltime=\"1.5\" />")))
+		{
+			reader.Read();
+			skills.ParseItem(0, reader);
+		}
+
+		Assert.Equal(1.5f, skills.GetSkillTableDataByID(99).coolTime);
+	}
+
+	[Fact]
 	public void EquipmentItemsPointAtTheirLevelTables()
 	{
 		LoadTables();

@@ -155,7 +155,7 @@ namespace Common
 		{
 			List<RewardInfo> reward_list = new List<RewardInfo> ();
 
-			reward_list.AddRange( AccountInfo<RewardInfoManager>.instance.GainRewardByRewardID ( RewardType.InfinityDungeonClear, dungeonTableData.rewardID, 1, GainRewardOption.SendMailIfCantCreateItem ) );
+			reward_list.AddRange( AccountInfo<RewardInfoManager>.instance.GainRewardByRewardID ( RewardType.EliteDungeonClear, dungeonTableData.rewardID, 1, GainRewardOption.SendMailIfCantCreateItem ) );
 
 			if (onSweepClearDungeon != null) {
 				onSweepClearDungeon(this);

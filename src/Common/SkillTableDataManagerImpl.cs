@@ -70,7 +70,7 @@ public class SkillTableDataManagerImpl :
         data.skillType = skill_type_attr.ToSkillType();
         data.slotNumber = slot_number_attr.ToInt();
         data.skillLevelDataID = skill_level_table_id_attr.ToInt();
-        data.coolTime = cooltime_attr.ToInt();
+        data.coolTime = cooltime_attr.ToFloat();
         data.animatorStateName = animator_state_name_attr;
 
         // Dictionary.Add throws on a duplicate skill_id. Because it comes before the list add, the

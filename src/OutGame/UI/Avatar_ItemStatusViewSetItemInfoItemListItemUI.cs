@@ -14,8 +14,7 @@ namespace OutGame.UI
 
         public void SetEquipObj(bool is_equipped)
         {
-            // The object is shown when the piece is not equipped, so passing true hides it.
-            equip_obj_.SetActive(!is_equipped);
+            equip_obj_.SetActive(is_equipped);
         }
 
         public void SetIconTexture(Texture texture)
